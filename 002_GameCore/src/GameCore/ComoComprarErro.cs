@@ -1,0 +1,28 @@
+namespace GameCore
+{
+    /// <summary>
+    /// Worried hint that holds only in Level 1 mission Q4 while its first objective is still
+    /// incomplete.
+    /// </summary>
+    class ComoComprarErro : Noticia
+    {
+        internal ComoComprarErro()
+        {
+            Humor = eHumor.Aflita;
+        }
+
+        internal override string Mensagem
+        {
+            get { return Mundo.Textos.GetString(eStrings.Not46); }
+        }
+
+        internal override bool AindaValida()
+        {
+            if (Mundo.CenarioAtual is Level1 &&
+                Mundo.MissaoAtual is Lv1_Q4 &&
+                Mundo.MissaoAtual.listObjetivos[0].completou == false)
+                return true;
+            return false;
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using System;
+using GameCore;
+namespace GameCore
+{
+	/// <summary>
+	/// News shown while school demand is above 7. Its text is chosen at random from three entries
+	/// starting at Edu1.
+	/// </summary>
+	class EducacaoBaixa : Noticia
+	{
+		internal EducacaoBaixa()
+		{
+			Humor = eHumor.Aflita;
+		}
+
+		internal override string Mensagem{
+			get {
+				Random r = new Random();
+				// This depends on Edu1, Edu1+1 and Edu1+2 being consecutive values in eStrings.
+				return Mundo.Textos.GetString((eStrings)((int)eStrings.Edu1 + r.Next(3)));
+			}
+		}
+
+		internal override bool AindaValida()
+		{
+			return Mundo.DemEscolas > 7;
+		}
+	}
+}
