@@ -2,7 +2,6 @@ using Microsoft.Xna.Framework;
 using PeldaDor.Mouse;
 using GameCore;
 using Microsoft.Xna.Framework.Graphics;
-using PeldaDor.Tela;
 
 namespace CityRain
 {
@@ -56,7 +55,7 @@ namespace CityRain
         {
             base.OnDraw();
 
-            SprBatch.Begin();
+            SprBatch.Begin(SpriteBlendMode.AlphaBlend);
             SprBatch.Draw(TxHowToPlay, PosImagem, Color.White);
             SprBatch.End();
         }

@@ -1,8 +1,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using PeldaDor.Animacao;
-using PeldaDor.Graphics;
-using PeldaDor.Tela;
 
 namespace CityRain
 {

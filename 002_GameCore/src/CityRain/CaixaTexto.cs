@@ -1,6 +1,5 @@
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework;
-using PeldaDor.Controle;
 using Microsoft.Xna.Framework.Input;
 
 namespace CityRain

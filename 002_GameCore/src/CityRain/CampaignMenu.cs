@@ -7,9 +7,8 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using CityRain.Geral;
 using GameLib;
-using CityRain.GameCore;
+using GameCore;
 
 namespace CityRain
 {
@@ -255,7 +254,7 @@ namespace CityRain
         {
             InputBaixoNivel = game.input;
 
-            EstadoJogo = GameCore.GameStates.SelecionarCampanha;
+            EstadoJogo = GameStates.SelecionarCampanha;
             // telas de voltar e iniciar jogo
             TelaVoltaPlayMenu = new PlacasTrans(game, PlacasTrans.eOperacao.Entrando);
             TelaIniciaJogo = new PlacasTrans(game, PlacasTrans.eOperacao.Saindo);
@@ -891,7 +890,7 @@ namespace CityRain
                 }
                 else
                 {
-                    SprBatch.Begin();
+                    SprBatch.Begin(SpriteBlendMode.AlphaBlend);
                     SprBatch.Draw(TxBlockedLevelImagem, (Vp.Trans(Placa_Desc_X + 122, Placa_Desc_Y + 183)), Color.White);
                     SprBatch.End();
                 }
@@ -968,7 +967,7 @@ namespace CityRain
             if (Estado == PeldaDor.Tela.EstadoTela.Normal || Entrada == TelaEntradaLevelComplete)
                 TelaPool.FundoCidade.Draw(PeldaDor.Tela.EstadoTela.Normal);
 
-            SprBatch.Begin();
+            SprBatch.Begin(SpriteBlendMode.AlphaBlend);
             // ---------------------------------------
             // Desenha placa principal
             // ---------------------------------------
@@ -1000,7 +999,7 @@ namespace CityRain
                 // viewport is put back before the preview and the text.
                 GraphicsViewPort = VpLevel;
                 // textura de level
-                SprBatch.Begin();
+                SprBatch.Begin(SpriteBlendMode.AlphaBlend);
                 // Two copies of the strip placed end to end keep the wrap seam filled while it
                 // scrolls. The left copy is skipped when the previous level is locked.
                 SprBatch.Draw(TxLevel, Vp.Trans(-Inicio, 0), Color.White);
@@ -1010,17 +1009,17 @@ namespace CityRain
                                
 
                 GraphicsViewPort = VpLevelSeguinteBloqueado;
-                SprBatch.Begin();
+                SprBatch.Begin(SpriteBlendMode.AlphaBlend);
                 SprBatch.Draw(TxBlockedLevel, PosLevelSeguinteBloqueado, Color.White);
                 SprBatch.End();
 
                 GraphicsViewPort = VpLevelAnteriorBloqueado;
-                SprBatch.Begin();
+                SprBatch.Begin(SpriteBlendMode.AlphaBlend);
                 SprBatch.Draw(TxBlockedLevel, PosLevelAntBloqueado, Color.White);
                 SprBatch.End();
                 
                 GraphicsViewPort = VpLevelSel;
-                SprBatch.Begin();
+                SprBatch.Begin(SpriteBlendMode.AlphaBlend);
                 // textura de level amarelo embaixo das opcoes de seta esq e dir
                 if (IdxMouse == (int)eOpcoes.SetaEsquerda || IdxMouse == (int)eOpcoes.SetaDireita || IdxOpcoes == (int)eOpcoes.SelecionarLevel)
                 {
@@ -1038,7 +1037,7 @@ namespace CityRain
 
             GraphicsViewPort = VpPadraoCampanha;
             // setar textos
-            SprBatch.Begin();
+            SprBatch.Begin(SpriteBlendMode.AlphaBlend);
             DesenhaTextos();
             SprBatch.End();
 

@@ -62,7 +62,7 @@ namespace CityRain
         {
             this.graphics = graphics;
             
-            effect = new BasicEffect(graphics.GraphicsDevice, null);
+            effect = new BasicEffect(graphics.GraphicsDevice);
             etapaTransladoXY = new Matrix();
         }
 
@@ -159,7 +159,7 @@ namespace CityRain
                 vertices[idxAtualVertices + 3] = new VertexPositionNormalTexture(vtxsPrimitiva[3], Vector3.Forward, new Vector2(1, 0));
             }
             //Metodo auxiliar para guardar os vertices
-            verticesDeclaration = new VertexDeclaration(graphics.GraphicsDevice, VertexPositionNormalTexture.VertexElements);
+            verticesDeclaration = VertexPositionNormalTexture.VertexDeclaration;
         }
         #endregion
 

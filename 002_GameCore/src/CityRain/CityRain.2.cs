@@ -3,16 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 
-using XNAUtils;
 
-using PoolObjects;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio; 
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using System.Threading;
 
-using GameLib.Event;
 
 using CityRain.Telas;
 
@@ -117,7 +114,7 @@ namespace CityRain
             if (GameCore.Mundo.EspeciaisDestravadas.Contains(constrEsp))
             {
                 if (GameCore.Especiais.precoPecaEspecial(constrEsp) <= this.CaixaTemp)                
-                    this.spriteBatch.Draw(this.pecasJanelaCompra[idxConstr], position, new Color( 255, 255, 255, alpha ) );
+                    this.spriteBatch.Draw(this.pecasJanelaCompra[idxConstr], position, new Color( 255, 255, 255, (int)alpha ) );
                 else
                 {
                     // The grey effect has to be applied on its own batch, so the current batch is
@@ -148,7 +145,7 @@ namespace CityRain
                     // their top-left corners.
                     position.Y += this.pecasJanelaCompra[idxConstr].Height-this.TxJaComprou.Height ;
 
-                    this.spriteBatch.Draw( this.TxJaComprou, position, new Color( 255, 255, 255, alpha  )  );
+                    this.spriteBatch.Draw( this.TxJaComprou, position, new Color( 255, 255, 255, (int)alpha  )  );
                     return;
                 }
                 else
@@ -157,13 +154,13 @@ namespace CityRain
                     {
                         position.Y += this.pecasJanelaCompra[ idxConstr ].Height - this.TxSelecionadas.Height;
 
-                        this.spriteBatch.Draw( this.TxSelecionadas, position, new Color( 255, 255, 255, alpha ) );
+                        this.spriteBatch.Draw( this.TxSelecionadas, position, new Color( 255, 255, 255, (int)alpha ) );
                         return;
                     }
                 }
             }
             else            
-                this.spriteBatch.Draw( this.pecasJanelaCompra[ idxConstr ], position, new Color( 0, 0, 0, alpha ) );
+                this.spriteBatch.Draw( this.pecasJanelaCompra[ idxConstr ], position, new Color( 0, 0, 0, (int)alpha ) );
         }
 
         /// <summary>
@@ -176,7 +173,7 @@ namespace CityRain
             if (GameCore.Mundo.EspeciaisDestravadas.Contains(constrEsp))
             {
                 if (GameCore.Especiais.precoPecaEspecial(constrEsp) <= this.CaixaTemp)                
-                    this.spriteBatch.Draw(this.pecasJanelaCompra[idxConstr], position, null, new Color( 255, 255, 255, alpha ), 0, Vector2.Zero, scale, SpriteEffects.None, 0 );
+                    this.spriteBatch.Draw(this.pecasJanelaCompra[idxConstr], position, null, new Color( 255, 255, 255, (int)alpha ), 0, Vector2.Zero, scale, SpriteEffects.None, 0 );
                 else
                 {
                     this.spriteBatch.End();
@@ -201,7 +198,7 @@ namespace CityRain
                     // bottom edge of the scaled piece.
                     position.Y += ( this.pecasJanelaCompra[ idxConstr ].Height - this.TxJaComprou.Height ) * scale;
 
-                    this.spriteBatch.Draw( this.TxJaComprou, position, null, new Color( 255, 255, 255, alpha ), 0, Vector2.Zero, scale, SpriteEffects.None, 0 );
+                    this.spriteBatch.Draw( this.TxJaComprou, position, null, new Color( 255, 255, 255, (int)alpha ), 0, Vector2.Zero, scale, SpriteEffects.None, 0 );
                     return;
                 }
                 else
@@ -210,13 +207,13 @@ namespace CityRain
                     {
                         position.Y += ( this.pecasJanelaCompra[ idxConstr ].Height - this.TxSelecionadas.Height ) * scale;
 
-                        this.spriteBatch.Draw( this.TxSelecionadas, position, null, new Color( 255, 255, 255, alpha ), 0, Vector2.Zero, scale, SpriteEffects.None, 0 );
+                        this.spriteBatch.Draw( this.TxSelecionadas, position, null, new Color( 255, 255, 255, (int)alpha ), 0, Vector2.Zero, scale, SpriteEffects.None, 0 );
                         return;
                     }
                 }
             }
             else            
-                this.spriteBatch.Draw( this.pecasJanelaCompra[ idxConstr ], position, null, new Color( 0, 0, 0, alpha ), 0, Vector2.Zero, scale, SpriteEffects.None, 0 );
+                this.spriteBatch.Draw( this.pecasJanelaCompra[ idxConstr ], position, null, new Color( 0, 0, 0, (int)alpha ), 0, Vector2.Zero, scale, SpriteEffects.None, 0 );
         }
 
         /// <summary>
@@ -445,9 +442,9 @@ namespace CityRain
             {
                 Color alphaFont;
                 if (buyState == BuyStates.BottomBuildAppear)
-                    alphaFont = new Color(255, 255, 255, GetAlpha(alpha));
+                    alphaFont = new Color(255, 255, 255, (int)GetAlpha(alpha));
                 else
-                    alphaFont = new Color(255, 255, 255, (byte)(255 * alpha));
+                    alphaFont = new Color(255, 255, 255, (int)(byte)(255 * alpha));
 
                 coord.X =  99;
                 coord.Y = 192 + (21 - pecasJanelaCompra[indiceCompra].Height);
@@ -464,13 +461,13 @@ namespace CityRain
                 {
                     coord.X = 475;
                     coord.Y = 405;
-                    spriteBatch.DrawString(FonteDinheiro, "$ " + FormatBuildCost(GameCore.Especiais.precoPecaEspecial(GetEnumSpecial(indiceCompra))), coord, new Color(7, 182, 7, alphaFont.A));
+                    spriteBatch.DrawString(FonteDinheiro, "$ " + FormatBuildCost(GameCore.Especiais.precoPecaEspecial(GetEnumSpecial(indiceCompra))), coord, new Color(7, 182, 7, (int)alphaFont.A));
                 }
                 else
                 {
                     coord.X = 475;
                     coord.Y = 405;
-                    this.spriteBatch.DrawString(this.FonteDinheiro, "$ ????", coord, new Color(7, 182, 7, alphaFont.A));
+                    this.spriteBatch.DrawString(this.FonteDinheiro, "$ ????", coord, new Color(7, 182, 7, (int)alphaFont.A));
                 }
 
                 // Indices 0 and 1 are the arrow areas added first by BuyMouse.
@@ -604,7 +601,7 @@ namespace CityRain
                     // After OPENING_FADE_OUT the logo fades out through its alpha component.
                     byte alphaComponent = (byte)( 255 - RegraDe3( 400, 200, TempoPassado - OPENING_FADE_OUT ) );
 
-                    this.spriteBatch.Draw( this.menuAbertura, coords, new Color( 255, 255, 255, alphaComponent ) );
+                    this.spriteBatch.Draw( this.menuAbertura, coords, new Color( 255, 255, 255, (int)alphaComponent ) );
                 }
              }
 

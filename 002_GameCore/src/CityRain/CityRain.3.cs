@@ -19,7 +19,7 @@ namespace CityRain
             PeldaDor.Mouse.LosaMouse obj = new PeldaDor.Mouse.LosaMouse();
             obj.Losa = PeldaDor.Math.Losangulo.GeraLosangulo(new Rectangle(OFFSET_X + (y - x) * PASSO_X, OffsetY + (x + y) * PASSO_Y + alturaTotal + 127 - PECA_ALTURA, PECA_LARGURA, PECA_ALTURA));
             obj.Index = x * Mundo.LimiteX + y;
-            MousePool.AddColisao((int)eMouseObjects.TabuleiroPlaying, obj);
+            MousePool.AddColisao((int)GameStates.Playing, obj);
         }
 
         private void DrawLightColumn(int index, Color cor )
@@ -77,7 +77,7 @@ namespace CityRain
 
             TookScreen = input.VerificaTecla(Keys.F12, false);
 
-            if (Mundo.EstadoJogo == GameCore.eEventoJogo.NoJogo)
+            if (Mundo.EstadoJogo == GameCore.eEventoJogo.Continua)
                 UpdatePlayingNormal(gameTime);
             else
             {
@@ -153,8 +153,8 @@ namespace CityRain
 
                 if (input.MouseClicked(eMouseButton.Left) || input.MouseClicked(eMouseButton.Right))
                 {
-                    i = MousePool.UpdateMouse((int)eMouseObjects.TabuleiroPlaying, input.MouseState.X, input.MouseState.Y);
-                    if (i == (int)eMouseObjects.BuyButton)
+                    i = MousePool.UpdateMouse((int)GameStates.Playing, input.MouseState.X, input.MouseState.Y);
+                    if (i == (int)ePlayOpcoes.Missao)
                     {
                         chamaDesceTelaQuest(GameStates.InicioMissao);
                         return;
@@ -168,7 +168,7 @@ namespace CityRain
             }
             if (input.MouseMoved() && !Mundo.Pa_Acelerado)
             {
-                i = MousePool.LosangoMaisPerto((int)eMouseObjects.TabuleiroPlaying, input.MouseState.X, input.MouseState.Y);
+                i = MousePool.LosangoMaisPerto((int)GameStates.Playing, input.MouseState.X, input.MouseState.Y);
                 Vector2 vetorMove = CalcTabuMouse(i);
                 int y1 = Mundo.testaPos((int)vetorMove.X, (int)vetorMove.Y);
                 if (y1 != 4)
@@ -222,36 +222,36 @@ namespace CityRain
             else
             {
                
-                if (input.VerificaDigitalOuAnalogico(eDirection.East, true))
+                if (input.VerificaDigitalOuAnalogico(eDirection.Right, true))
                 {
                     Mundo.movDir();
                         
                 }
-                else if (input.VerificaDigitalOuAnalogico(eDirection.West, true))
+                else if (input.VerificaDigitalOuAnalogico(eDirection.Left, true))
                 {
                     Mundo.movEsq();
                 }
-                else if (input.VerificaDigitalOuAnalogico(eDirection.North, true))
+                else if (input.VerificaDigitalOuAnalogico(eDirection.Up, true))
                 {
                     Mundo.movCima();
                 }
-                else if (input.VerificaDigitalOuAnalogico(eDirection.South, true))
+                else if (input.VerificaDigitalOuAnalogico(eDirection.Down, true))
                 {
                     Mundo.movBaixo();
                 }
-                else if (input.VerificaDigitalOuAnalogico(eDirection.NorthEast, true))
+                else if (input.VerificaDigitalOuAnalogico(eDirection.TopRight, true))
                 {
                     Mundo.movCima();
                 }
-                else if (input.VerificaDigitalOuAnalogico(eDirection.SouthWest, true))
+                else if (input.VerificaDigitalOuAnalogico(eDirection.BottomLeft, true))
                 {
                     Mundo.movBaixo();
                 }
-                else if (input.VerificaDigitalOuAnalogico(eDirection.NorthWest, true))
+                else if (input.VerificaDigitalOuAnalogico(eDirection.TopLeft, true))
                 {
                     Mundo.movEsq();
                 }
-                else if (input.VerificaDigitalOuAnalogico(eDirection.SouthEast, true))
+                else if (input.VerificaDigitalOuAnalogico(eDirection.BottomRight, true))
                 {
                     Mundo.movDir();
                 }
@@ -698,7 +698,7 @@ namespace CityRain
             {
                 if ((terra = Mundo.GetTerra(i, j)) != null)
                 {
-                    if (Mundo.GetConstrAtual(peca).compativelTerra(Mundo.GetTerra(i, j)) == eCompatibilidade.Compativel)
+                    if (Mundo.GetConstrAtual(peca).compativelTerra(Mundo.GetTerra(i, j)) == eCompTerra.Compativel)
                     {
                         if (Mundo.GetConstr(i, j) == null || Mundo.GetConstr(i, j).compativelConstr(Mundo.GetConstrAtual(peca)))
                             Cor = Color.Green;
@@ -801,7 +801,7 @@ namespace CityRain
                 if (radius[x, y] < TP_ANIM / 2)
                     valor = (byte)(255f - RegraDe3(TP_ANIM / 2, 255f, radius[x, y]));
                 else
-                    valor = (byte)RegraDe3(TP_ANIM / 2, 255f, radius[x, y]);
+                    valor = (byte)RegraDe3(TP_ANIM / 2, 255f, radius[x, y] - TP_ANIM / 2);
                 cor = new Color(255, 255, valor);
             }
             return cor;

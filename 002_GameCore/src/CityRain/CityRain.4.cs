@@ -14,16 +14,6 @@ using GameLib;
 
 namespace CityRain
 {
-    enum eMenuInGame
-    {
-        resume, how_to_play, options, quit_game
-    }
-
-    enum eEtapaFuracao
-    {
-        EscurecendoCeu, Desfocando, ParticulasGirando, Focando, ClareandoCeu
-    }
-
     /// <summary>
     /// This is the main type for your game
     /// </summary>
@@ -70,7 +60,7 @@ namespace CityRain
                     // Alpha falls as the block rises: RegraDe3(altMax, 255, altura) scales altura
                     // onto 0..255, so a block at altMax is fully transparent and one at height 0
                     // is opaque. The inner byte cast wraps if altura is above altMax.
-                    Color cor = new Color(255, 255, 255, (byte)(255 - (byte)RegraDe3(altMax, 255, listBlocks[i].altura)));
+                    Color cor = new Color(255, 255, 255, (int)(byte)(255 - (byte)RegraDe3(altMax, 255, listBlocks[i].altura)));
                     spriteBatch.Draw(listBlocks[i].imagem, pos, cor);
                 }
             }
@@ -128,7 +118,7 @@ namespace CityRain
                     for (j = 0; j < constr.FumacaProduzida; j++)
                         spriteBatch.Draw(
                             textura, new Vector2(posX, posY - 5 * j - constr.TempoEmissao), 
-                            new Color(255, 255, 255, (byte)(255 - 17 * (j)))
+                            new Color(255, 255, 255, (int)(byte)(255 - 17 * (j)))
                         );
                 }
             }
@@ -150,11 +140,11 @@ namespace CityRain
 
             // transProx drives the fade of the whole victory screen; the score text uses the same
             // color so it fades with it.
-            Color cor = new Color(255, 255, 255, (byte)transProx);
+            Color cor = new Color(255, 255, 255, (int)(byte)transProx);
 
             Vector2 pos = new Vector2((vpPadrao.Width - txGameWin.Width) / 2, (vpPadrao.Height - txGameWin.Height) / 2);
 
-            spriteBatch.Begin();
+            spriteBatch.Begin(SpriteBlendMode.AlphaBlend);
             spriteBatch.Draw(txGameWin, pos, cor);
 
             if (Mundo.CenarioAtual is cenPadrao)
@@ -276,7 +266,7 @@ namespace CityRain
         void DrawMenuInGame()
         {
             DesenhaFundo();
-            Color cor = new Color(255, 255, 255, (byte)transProx);
+            Color cor = new Color(255, 255, 255, (int)(byte)transProx);
 
             spriteBatch.Begin(SpriteBlendMode.AlphaBlend);
 
@@ -445,7 +435,7 @@ namespace CityRain
                 case eEtapaFuracao.Desfocando:
                 // Alpha grows linearly from 0 to 255 over 3500 ms; at 1750 ms it is about 127.
                 // Focando mirrors this from 255 back down to 0.
-                FuracaoCor = new Color(255, 255, 255, (byte)RegraDe3(3500f, 255, (TempoPassado)));
+                FuracaoCor = new Color(255, 255, 255, (int)(byte)RegraDe3(3500f, 255, (TempoPassado)));
                 break;
 
                 case eEtapaFuracao.ParticulasGirando:
@@ -453,7 +443,7 @@ namespace CityRain
                 break;
 
                 case eEtapaFuracao.Focando:
-                FuracaoCor = new Color(255, 255, 255, (byte)(255 - (byte)RegraDe3(3500f, 255, (TempoPassado))));
+                FuracaoCor = new Color(255, 255, 255, (int)(byte)(255 - (byte)RegraDe3(3500f, 255, (TempoPassado))));
                 break;
             }
 
@@ -510,7 +500,7 @@ namespace CityRain
                     float fraction = TempoPassado / 200f;
                     // Fades the clear color from (80,160,211) at t=0 to gray (80,80,80) at 200 ms.
                     // ClareandoCeu runs the same ramp backward.
-                    GraphicsDevice.Clear(new Color(80, (byte)(80 + 80 * (1 - fraction)), (byte)(80 + (131) * (1 - fraction))));
+                    GraphicsDevice.ClearViewport(new Color(80, (byte)(80 + 80 * (1 - fraction)), (byte)(80 + (131) * (1 - fraction))));
 
                     spriteBatch.Begin(SpriteBlendMode.AlphaBlend);
                     spriteBatch.Draw(render, Vector2.Zero, Color.White);
@@ -527,14 +517,14 @@ namespace CityRain
                 break;
 
                 case eEtapaFuracao.ParticulasGirando:
-                    GraphicsDevice.Clear(new Color(80, 80, 80));
+                    GraphicsDevice.ClearViewport(new Color(80, 80, 80));
                     
                     fracao = 0;  // desligando o blur
                     DrawFuracaoBlur(fracao);
                 break;
 
                 case eEtapaFuracao.Focando:
-                    GraphicsDevice.Clear(new Color(80, 80, 80));
+                    GraphicsDevice.ClearViewport(new Color(80, 80, 80));
 
                     fracao = 4;// a(t) de -2 a 2
                     fracao -= (TempoPassado/875f); // de 4 a 0
@@ -548,7 +538,7 @@ namespace CityRain
                 case eEtapaFuracao.ClareandoCeu:    
                     
                     fraction = TempoPassado / 200f;
-                    GraphicsDevice.Clear(new Color(80, (byte)(80 + 80 * (fraction)), (byte)(80 + (131) * fraction)));
+                    GraphicsDevice.ClearViewport(new Color(80, (byte)(80 + 80 * (fraction)), (byte)(80 + (131) * fraction)));
 
                     spriteBatch.Begin(SpriteBlendMode.AlphaBlend);
                     spriteBatch.Draw(render, Vector2.Zero, Color.White);
@@ -564,7 +554,7 @@ namespace CityRain
         {
             // Clears to the same gray as the callers, so the scene behind is hidden while the
             // whirlwind is drawn.
-            GraphicsDevice.Clear(new Color(80, 80, 80));
+            GraphicsDevice.ClearViewport(new Color(80, 80, 80));
 
             spriteBatch.Begin(SpriteBlendMode.AlphaBlend);
 
@@ -624,7 +614,7 @@ namespace CityRain
             // posicao do inicio da msg
             vecAux.X += 30;
             vecAux.Y += 30;
-            this.justificarMsg(
+            justificarMsg(
                                 Mundo.MissaoAtual.Descricao, 
                                 FtIlustMissao, 
                                 vecAux, 

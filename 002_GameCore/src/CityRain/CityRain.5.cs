@@ -293,7 +293,7 @@ namespace CityRain {
 							tmp -= 250;
 							gb = (byte)(255 - RegraDe3(250, 255, tmp));
 						}
-						cor = new Color(255, gb, gb, alpha);
+						cor = new Color(255, gb, gb, (int)alpha);
 					}
 					String msg = "";
 					switch (MissaoClick) {
@@ -413,7 +413,7 @@ namespace CityRain {
 			if (tpDuracTroca != 0) {
 				// The next background is drawn over the current one with alpha rising from 0 to
 				// 255 across tsDuracTroca.
-				spriteBatch.Draw(fundoAtual.proxFundo.txFundo, Vector2.Zero, new Color(255, 255, 255, (byte)RegraDe3(tsDuracTroca.Ticks, 255, tpDuracTroca)));
+				spriteBatch.Draw(fundoAtual.proxFundo.txFundo, Vector2.Zero, new Color(255, 255, 255, (int)(byte)RegraDe3(tsDuracTroca.Ticks, 255, tpDuracTroca)));
 			}
 			spriteBatch.End();
 		}
@@ -481,7 +481,7 @@ namespace CityRain {
 			if (GraphicsDevice != null) {
 				// The render target is rebuilt to the new back buffer size and multisampling
 				// whenever the device is reset.
-				renderTarget = new RenderTarget2D(GraphicsDevice, e.GraphicsDeviceInformation.PresentationParameters.BackBufferWidth, e.GraphicsDeviceInformation.PresentationParameters.BackBufferHeight, 1, SurfaceFormat.Color, e.GraphicsDeviceInformation.PresentationParameters.MultiSampleType, e.GraphicsDeviceInformation.PresentationParameters.MultiSampleQuality, RenderTargetUsage.DiscardContents);
+				renderTarget = new RenderTarget2D(GraphicsDevice, e.GraphicsDeviceInformation.PresentationParameters.BackBufferWidth, e.GraphicsDeviceInformation.PresentationParameters.BackBufferHeight, false, SurfaceFormat.Color, DepthFormat.None, 0, RenderTargetUsage.DiscardContents);
 			}
 		}
 
@@ -504,7 +504,7 @@ namespace CityRain {
 
 			Components.Add(new GamerServicesComponent(this));
 
-			Deactivated += new EventHandler(CityRain_Deactivated);
+			Deactivated += CityRain_Deactivated;
 		}
 
 		static void CityRain_Deactivated(object sender, EventArgs e) {

@@ -10,14 +10,10 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Input.Touch;
-using GameLib.Input;
 using PeldaDor;
-using PeldaDor.Mensagem;
-using PeldaDor.Utils;
 using PeldaDor.Animacao;
-using PeldaDor.Sound;
 using GameCore;
-using GameCore.Mundo;
+using static GameCore.Mundo;
 
 namespace CityRain
 {

@@ -116,7 +116,7 @@ namespace CityRain
             // Sign-in and storage work only runs after a player index has been chosen, and never
             // while the Guide overlay is open. The Guide calls below fail while it is already
             // visible.
-            if (IdxPlayer != -1 && !Guide.IsVisible)
+            if (IdxPlayer != (PlayerIndex)(-1) && !Guide.IsVisible)
             {
                 if (GamePlayer == null && !CancelouSignIn)
                 {
@@ -410,7 +410,7 @@ namespace CityRain
                     // again.
                     base.GraphicsDevice.Viewport = vpPadrao;
                     render = renderTarget.GetTexture();
-                    gd.Clear(corFundo);
+                    gd.ClearViewport(corFundo);
                     spriteBatch.Begin(SpriteBlendMode.AlphaBlend);
                     spriteBatch.Draw(render, Vector2.Zero, Color.White);
                     DesenhaMenu(255);
@@ -553,7 +553,7 @@ namespace CityRain
             // Sized to the back buffer with matching multisampling so that it can be drawn 1:1
             // over the screen. DiscardContents means it has to be fully redrawn on every use.
             renderTarget = new RenderTarget2D(base.GraphicsDevice, base.GraphicsDevice.PresentationParameters.BackBufferWidth, base.GraphicsDevice.PresentationParameters.BackBufferHeight
-                , 1, SurfaceFormat.Color, base.GraphicsDevice.PresentationParameters.MultiSampleType, base.GraphicsDevice.PresentationParameters.MultiSampleQuality, RenderTargetUsage.DiscardContents);
+                , false, SurfaceFormat.Color, DepthFormat.None, 0, RenderTargetUsage.DiscardContents);
 
             font = base.Content.Load<SpriteFont>("Contents\\Fonts\\InterfaceCusto");
             fontCusto = font;

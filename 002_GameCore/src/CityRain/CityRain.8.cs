@@ -8,9 +8,7 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Content;
 
-using GameLib2D;
-using GameLib2D.Interface;
-using CityRain.GameCore;
+using GameCore;
 
 
 #endregion
@@ -90,7 +88,7 @@ namespace CityRain
 
         private enum eAbertura
         {
-            Selrerix,
+            FadeIn,
             Pausa1,
             PeldaDor,
             Pausa2,
@@ -250,8 +248,8 @@ namespace CityRain
             {
                 Vector4 tintModify = new Vector4(0.0f, 0.0f, 0.0f, (float)alpha / 255.0f);
 
-                Color colorAlpha = new Color(255, 255, 255, alpha);
-                Color colorBlackAlpha = new Color(0, 0, 0, alpha);
+                Color colorAlpha = new Color(255, 255, 255, (int)alpha);
+                Color colorBlackAlpha = new Color(0, 0, 0, (int)alpha);
 
 
                 //Canvas das noticias começa aqui
@@ -500,8 +498,8 @@ namespace CityRain
                     if (!(Mundo.CenarioAtual is Level1))
                     {
 
-                        Color cBarraVermelha = new Color(255, 0, 0, alpha);
-                        Color cBarraVerde = new Color(0, 255, 0, alpha);
+                        Color cBarraVermelha = new Color(255, 0, 0, (int)alpha);
+                        Color cBarraVerde = new Color(0, 255, 0, (int)alpha);
                         // Each 50 units of CO2 removes one point from a full 20, so CO2 = 250
                         // gives 15. The bar empties at CO2 = 1000 and passes below zero after
                         // that.
@@ -608,11 +606,11 @@ namespace CityRain
 
         private void DesenhaMenuBlockMania(byte alpha)
         {
-            Color colorAlpha = new Color(255, 255, 255, alpha);
-            Color colorBlackAlpha = new Color(0, 0, 0, alpha);
-            Color clrMarck = new Color(255, 255, 255, alpha);
-            Color cor_barra_bk = new Color(255, 0, 0, alpha);
-            Color cor_barra_frt = new Color(0, 255, 0, alpha);
+            Color colorAlpha = new Color(255, 255, 255, (int)alpha);
+            Color colorBlackAlpha = new Color(0, 0, 0, (int)alpha);
+            Color clrMarck = new Color(255, 255, 255, (int)alpha);
+            Color cor_barra_bk = new Color(255, 0, 0, (int)alpha);
+            Color cor_barra_frt = new Color(0, 255, 0, (int)alpha);
 
             BlockMania Banana = (BlockMania)Mundo.CenarioAtual;
 

@@ -12,16 +12,10 @@ using Microsoft.Xna.Framework.Audio;
 
 //REFERENCIAS DO GameLib 
 using GameLib;
-using GameLib.Clock;
-using GameLib.Adapters.MPx;
-using GameLib.Interfaces;
-using GameLib.Animation;
 
 using Microsoft.Xna.Framework.Media;
 using PeldaDor.Animacao;
-using PeldaDor.Generico;
 using GameCore;
-using CityRain.Properties;
 
 namespace CityRain
 {
@@ -42,7 +36,7 @@ namespace CityRain
         internal Gamer GamePlayer;
         internal GamerProfile Profile;
         internal const string NOME_SEMJOGADOR = "Player";                
-        private const string ARQ_POS_SPRITES = "Contents\\{0}\\PosSprites.dat";        
+        private const string ARQ_POS_SPRITES = "Contents/{0}/PosSprites.dat";        
         private const int SENSIBILIDADE_ANALOG = 5;
         private const int MULTIPLICADOR_ANALOG = 12;
         private const int ACELERA_ANALOG = 500;
@@ -57,6 +51,7 @@ namespace CityRain
         internal TelaManager TelaPool;
 
         private const int VEL_ANIM_RIO = 200; //velocidade do rio
+        private const short TP_ANIM = 1000;
         private const int FRAMES_RIO = 19;
         internal const int SEM_SELECAO = -1;
         private int TempoSemNoticia;

@@ -44,7 +44,7 @@ namespace CityRain
             LstInformacoes = new List<List<string>>();         
 
             string caminhoDialogo = RaizPrograma +
-                "\\" + GameCore.Mundo.Textos.GetSprite("creditos.dat");
+                "/" + GameCore.Mundo.Textos.GetSprite("creditos.dat");
 
             // The file is XML-serialized List<List<string>>: each inner list holds a title
             // followed by the names shown under it.

@@ -1,6 +1,5 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
-using PeldaDor.TelaUtil;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.GamerServices;
 using GameCore;
@@ -25,7 +24,7 @@ namespace CityRain
         {
             // The fade-in reuses the main menu's demo-end fade-out texture, which keeps the two
             // transitions matched.
-            TelaSaidaFade.TxFadeIn = (TelaPool.MainMenu as TelaMainMenu).TelaFadeDemoFim.TxFadeOut;
+            TelaSaidaFade.TxFadeIn = (TelaPool.MainMenu as MainMenu).TelaFadeDemoFim.TxFadeOut;
         }
 
         protected override void OnDraw()

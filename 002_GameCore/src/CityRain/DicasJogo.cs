@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using Microsoft.Xna.Framework.Graphics;
 using PeldaDor.Animacao;
-using PeldaDor.Tela;
 using Microsoft.Xna.Framework;
 using GameCore;
 
@@ -59,12 +58,12 @@ namespace CityRain
             {
                 // Hints are read as consecutive enum values: three from LoadingHint01, eighteen
                 // from LoadingHint04.
-                ArrDicasInicial[i] = Mundo.Textos.GetString((eStrings)((int)eStrings.LoadingHint01 + i));
+                ArrDicasInicial[i] = Mundo.Textos.GetString((eStrings)((int)eStrings.LoadingHint1 + i));
             }           
             ArrDicasNormal = new string[NUM_DICAS_NORMAL];
             for (int i = 0; i < NUM_DICAS_NORMAL; i++)
             {
-                ArrDicasNormal[i] = Mundo.Textos.GetString((eStrings)( (int)eStrings.LoadingHint04 + i));
+                ArrDicasNormal[i] = Mundo.Textos.GetString((eStrings)( (int)eStrings.LoadingHint4 + i));
             }
 
 
@@ -192,7 +191,7 @@ namespace CityRain
                     TelaPool.FundoCidade.Draw(EstadoTela.Normal);
                 }
 
-                SprBatch.Begin();
+                SprBatch.Begin(SpriteBlendMode.AlphaBlend);
                 SprBatch.Draw(AnLoading.Textura, Vp.Trans(LoadingX, LoadingY), AnLoading.RectAtual(), CorFade);
 
                 Vector2 pos = new Vector2();

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework;
-using GeneralLibrary;
 using GameCore;
 using System.Threading;
 
@@ -147,7 +146,7 @@ namespace CityRain
                     // up and Failed moves down.
                     MovimentoY = (int)(TempoPassado / (TEMPO_SAIR_TELA / ((GraphicsViewPort.Height / 2f) + (TxCompleteImagem.Height / 2f) - PosImagemFinalY)));
                 }
-                else if (Mundo.MissaoAtual.Recompensa.Contains(ePremiosMissao.Ganha_Jogo) && Mundo.MissaoAtual.EstadoMissao == eResMissao.Passou)
+                else if (Mundo.MissaoAtual.Recompensa.Contains(ePremiosMissao.Ganha_Jogo) && Mundo.MissaoAtual.EstadoMissao == eResMissao.Completou)
                 {
                     // nroMissao is 1-based, while TempoLevels is indexed from 0.
                     int nroLevel = Mundo.CenarioAtual.nroMissao-1;

@@ -6,7 +6,6 @@ using Microsoft.Xna.Framework.Graphics;
 using GameCore;
 using PeldaDor.Mouse;
 using PeldaDor;
-using PeldaDor.WRNA;
 
 #endregion
 

@@ -1,6 +1,5 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
-using PeldaDor.TelaUtil;
 using Microsoft.Xna.Framework.Graphics;
 using GameCore;
 

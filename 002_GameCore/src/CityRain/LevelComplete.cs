@@ -10,7 +10,6 @@ using Microsoft.Xna.Framework.Input;
 using GameCore;
 using PeldaDor.Animacao;
 
-using CityRain.Effects;
 
 namespace CityRain
 {
@@ -92,7 +91,7 @@ namespace CityRain
         void LevelComplete_OnIniciarEntrada()
         {
             CriarNovosFogos();
-            TelaObjetivo = circFundos.eTela.noite;
+            TelaObjetivo = CityRain.circFundos.eTela.noite;
             Saida = null;
             ImagemRatio = 0f;
             EstadoAnim = eAnimScale.Crescendo;
@@ -102,7 +101,7 @@ namespace CityRain
 
         void LevelComplete_OnFimSaida()
         {
-            TelaObjetivo = circFundos.eTela.nenhuma;
+            TelaObjetivo = CityRain.circFundos.eTela.nenhuma;
         }
 
         /// <summary>
@@ -117,7 +116,7 @@ namespace CityRain
             {
                 case eAnimScale.Crescendo:
                     // Ratio goes as PassadoTempo * 1.2 / 200, so 100 ms gives 0.6.
-                    ImagemRatio = RegraDe3(TMP_COMPLETE_SCALE, 1.2f, PassadoTempo);
+                    ImagemRatio = CityRain.RegraDe3(TMP_COMPLETE_SCALE, 1.2f, PassadoTempo);
                     // The step past the limit can overshoot by one frame; the next state then sets
                     // PassadoTempo back to 0.
                     if (PassadoTempo < TMP_COMPLETE_SCALE)
@@ -130,7 +129,7 @@ namespace CityRain
                     break;
                 case eAnimScale.VoltaUmPouco:
                     // 1.2 minus up to 0.2, so at 50 ms this gives about 1.1.
-                    ImagemRatio = 1.2f - RegraDe3(TMP_COMPLETE_SCALE_VOLTA, 0.2f, PassadoTempo);
+                    ImagemRatio = 1.2f - CityRain.RegraDe3(TMP_COMPLETE_SCALE_VOLTA, 0.2f, PassadoTempo);
                     if (PassadoTempo < TMP_COMPLETE_SCALE_VOLTA)
                         PassadoTempo += gameTime.ElapsedGameTime.Milliseconds;
                     else
@@ -228,15 +227,15 @@ namespace CityRain
             Vector2 posImagem = new Vector2();
             posImagem.X = AnLevelComplete.RectAtual().Width * ImagemRatio;
             posImagem.Y = AnLevelComplete.RectAtual().Height * ImagemRatio;
-            posImagem = CentralizaEmPonto(posImagem, POS_CENTRO_COMPLETE);
+            posImagem = CityRain.CentralizaEmPonto(posImagem, POS_CENTRO_COMPLETE);
 
             SprBatch.Draw(AnLevelComplete.Textura, posImagem, AnLevelComplete.RectAtual(), Color.White, 0, Vector2.Zero, ImagemRatio, SpriteEffects.None, 0);
 
             // The time line goes under the banner's unscaled height, so during the 1.2x overshoot
             // the two can overlap.
             posImagem.Y += AnLevelComplete.RectAtual().Height;
-            string s = GameCore.Mundo.Textos.GetString(GameCore.eStrings.YourTime) + " " + tsToString(GameCore.Mundo.tempoCenario);
-            posImagem.X = CentralizaSpriteEmX(FtTempo.MeasureString(s).X);
+            string s = GameCore.Mundo.Textos.GetString(GameCore.eStrings.YourTime) + " " + CityRain.tsToString(GameCore.Mundo.tempoCenario);
+            posImagem.X = CityRain.CentralizaSpriteEmX(FtTempo.MeasureString(s).X);
             // A grey copy is drawn 2 px down and to the right, then the white text is drawn on top
             // of it as a drop shadow.
             posImagem.X += 2; posImagem.Y += 2;

@@ -1,4 +1,3 @@
-using PeldaDor.Tela;
 using GameCore;
 using PeldaDor.Mouse;
 using Microsoft.Xna.Framework;
@@ -8,7 +7,6 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Storage;
-using PeldaDor.Controle;
 
 namespace CityRain
 {

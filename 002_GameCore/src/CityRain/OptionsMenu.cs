@@ -7,13 +7,11 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using Microsoft.Xna.Framework.Storage;
-using Color = Microsoft.Xna.Framework.Graphics.Color;
+using Color = Microsoft.Xna.Framework.Color;
 using Rectangle = Microsoft.Xna.Framework.Rectangle;
 using PeldaDor.Mouse;
 using GameCore;
-using GameCore.Mundo;
 using GameLib;
-using PeldaDor.Tela;
 #endregion
 
 namespace CityRain

@@ -56,7 +56,7 @@ namespace CityRain
         void MainMenu_Entrada_OnIniciarEntrada()
         {
             Mod = -1;
-            PosX = RESOLUCAO_NATIVA_WIDTH;
+            PosX = CityRain.SCREEN_WIDTH;
             AjustarVelCidade();
         }
 
@@ -74,8 +74,8 @@ namespace CityRain
             {
                 // A full screen width is covered in 500 ms. The background zoom changes by 0.2
                 // over the same time.
-                PosX += Mod * RegraDe3(TEMPO_MOVE, RESOLUCAO_NATIVA_WIDTH, gameTime.ElapsedGameTime.Milliseconds);
-                TelaPool.FundoCidade.RatioGeral += Mod * RegraDe3(TEMPO_MOVE, RATIO_CRESCE_FUNDO, gameTime.ElapsedGameTime.Milliseconds);
+                PosX += Mod * CityRain.RegraDe3(TEMPO_MOVE, CityRain.SCREEN_WIDTH, gameTime.ElapsedGameTime.Milliseconds);
+                TelaPool.FundoCidade.RatioGeral += Mod * CityRain.RegraDe3(TEMPO_MOVE, RATIO_CRESCE_FUNDO, gameTime.ElapsedGameTime.Milliseconds);
             }
             else
                 Sair(null);
@@ -92,9 +92,9 @@ namespace CityRain
                     }
                     break;
                 case eOperacao.Saindo:
-                    if (PosX > RESOLUCAO_NATIVA_WIDTH)
+                    if (PosX > CityRain.SCREEN_WIDTH)
                     {
-                        PosX = RESOLUCAO_NATIVA_WIDTH;
+                        PosX = CityRain.SCREEN_WIDTH;
                         TelaPool.FundoCidade.Animar = false;
                     }
                     break;

@@ -1,5 +1,4 @@
 using System;
-using PeldaDor.Tela;
 using PeldaDor;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;

@@ -45,7 +45,7 @@ namespace CityRain {
 
             // The texts must be loaded before the game is created, because the constructors read
             // Mundo.Textos.
-            Mundo.Textos = new StringProvider(RaizPrograma + @"\Localization\messages.xml", RaizPrograma);
+            Mundo.Textos = new StringProvider(RaizPrograma + "/Localization/messages.xml", RaizPrograma);
 
             using (CityRain game = new CityRain()) {
                 // The reference is kept so the static helpers can reach the running game.

@@ -4,22 +4,12 @@ using System.Text;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using GameLib.Adapter;
-using PeldaDor.Tela;
-using PeldaDor.Telas;
-using PeldaDor.Color;
-using PeldaDor.Texto;
-using PeldaDor.Vetor2D;
 using PeldaDor.Mouse;
 using GameCore;
-using GameCore.Serializacao;
-using PeldaDor.ErroHandler;
-using PeldaDor.Network;
 using System.Threading;
 using CityRain.Telas.Objetos;
 using Gr = CityRain.Telas.Objetos.Grafico;
 using Gr_sel = CityRain.Telas.Objetos.Grafico.eGrafSel;
-using CityRain.Resolution;
 
 namespace CityRain
 {
@@ -164,12 +154,12 @@ namespace CityRain
 
             TxGraficoBox = Content.Load<Texture2D>(Mundo.Textos.GetSprite(@"Grafico\graphic"));
             TxMarcadores[(int)Gr.eGrafSel.Education] = Content.Load<Texture2D>(Mundo.Textos.GetSprite(@"Grafico\t_education"));
-            TxMarcadores[(int)Gr.eGrafSel.Sustainability] = Content.Load<Texture2D>(Mundo.Textos.GetSprite(@"Grafico\t_sustainability"));
+            TxMarcadores[(int)Gr.eGrafSel.Environment] = Content.Load<Texture2D>(Mundo.Textos.GetSprite(@"Grafico\t_sustainability"));
             TxMarcadores[(int)Gr.eGrafSel.Health] = Content.Load<Texture2D>(Mundo.Textos.GetSprite(@"Grafico\t_health"));
-            TxMarcadores[(int)Gr.eGrafSel.Job] = Content.Load<Texture2D>(Mundo.Textos.GetSprite(@"Grafico\t_job"));
+            TxMarcadores[(int)Gr.eGrafSel.Jobs] = Content.Load<Texture2D>(Mundo.Textos.GetSprite(@"Grafico\t_job"));
             TxMarcadores[(int)Gr.eGrafSel.Leisure] = Content.Load<Texture2D>(Mundo.Textos.GetSprite(@"Grafico\t_leisure"));
             TxMarcadores[(int)Gr.eGrafSel.Security] = Content.Load<Texture2D>(Mundo.Textos.GetSprite(@"Grafico\t_security"));
-            TxMarcadores[(int)Gr.eGrafSel.Popularity] = Content.Load<Texture2D>(Mundo.Textos.GetSprite(@"Grafico\t_popularity"));
+            TxMarcadores[(int)Gr.eGrafSel.Popularidade] = Content.Load<Texture2D>(Mundo.Textos.GetSprite(@"Grafico\t_popularity"));
 
             LstTiposConstr = new List<Type>();
             LstTiposConstr.Add(typeof(Residencia));

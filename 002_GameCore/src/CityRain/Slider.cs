@@ -51,7 +51,7 @@ namespace CityRain
 
         public override void Draw(GameTime gameTime)
         {
-            spriteBatch.Begin();
+            spriteBatch.Begin(SpriteBlendMode.AlphaBlend);
 
             spriteBatch.Draw(bar, posicao, Color.White);
             spriteBatch.Draw(slider, posicaoSlider,

@@ -75,8 +75,8 @@ namespace CityRain
         internal static SoundEffectInstance PlayEffect(string nome, float volume)
         {
             // Only the most recently started effect name is recorded.
-            SoundEffectInstance sei = soms[nome].Play();
-            sei.Volume = volume;
+            SoundEffectInstance sei = soms[nome].PlayInstance();
+            sei.Volume = MathHelper.Clamp(volume, 0f, 1f);
             playingAtual = nome;
             return sei;
         }

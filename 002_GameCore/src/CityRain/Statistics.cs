@@ -3,10 +3,6 @@ using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using PeldaDor.Mouse;
-using DrariVo;
-using DrariVo.Tela;
-using DrariVo.Input;
-using PeldaDor.Tela;
 
 namespace CityRain
 {

@@ -8,7 +8,6 @@ namespace CityRain
     using Microsoft.Xna.Framework.Graphics;
     using Microsoft.Xna.Framework.Input;
     using GameCore;
-    using PeldaDor.Sound;
     using PeldaDor.Mouse;
 
     #endregion

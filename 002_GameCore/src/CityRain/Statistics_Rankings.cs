@@ -3,7 +3,6 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using PeldaDor.Mouse;
-using PeldaDor.Tela;
 using PeldaDor;
 
 namespace CityRain
@@ -29,7 +28,7 @@ namespace CityRain
         {
             base.OnDraw();
             float ratio = TelaPai.Ratio();
-            SprBatch.Begin();
+            SprBatch.Begin(SpriteBlendMode.AlphaBlend);
             Vector2 pos;
             // Draws the list in reverse: row i shows entry Count-1-i, so the last entry is on top.
             for (int i = 0; i < LstRanking.Count; i++)

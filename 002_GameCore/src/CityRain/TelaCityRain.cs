@@ -3,7 +3,6 @@ using GameCore;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Input;
-using GeneralLibrary;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework;
 using PeldaDor.Estrutura;
@@ -28,7 +27,7 @@ namespace CityRain
 
 
         internal static readonly Type ULTIMO_LEVEL = typeof(Level20);
-        internal static readonly Color COR_DESAB = new Color(255, 255, 255, (byte)CityRain.RegraDe3(100f, 255f, 15f));
+        internal static readonly Color COR_DESAB = new Color(255, 255, 255, (int)(byte)CityRain.RegraDe3(100f, 255f, 15f));
 
         #region Classe
         private CityRain Game
@@ -62,7 +61,7 @@ namespace CityRain
         protected bool TerminouLoading { get { return Game.TerminouLoading && (TelaPool.CarregouTelas); } }
         protected Sound SomPool { get { return Game.Sound; } }
         protected TelaManager TelaPool { get { return Game.TelaPool; } }
-        protected circFundos.eTela TelaObjetivo
+        protected CityRain.circFundos.eTela TelaObjetivo
         {
             set { Game.telaObjetivo = value; }
             get { return Game.telaObjetivo; }
@@ -156,8 +155,8 @@ namespace CityRain
         protected Texture2D TelaParaTexture(GameStates estado)
         {
             GravandoTela = true;
-            RenderTarget2D target = new RenderTarget2D(Game.GraphicsDevice, Game.GraphicsDevice.Viewport.Width, Game.GraphicsDevice.Viewport.Height, 1, SurfaceFormat.Color);
-            RenderTarget oldrender = Game.GraphicsDevice.GetRenderTarget(0);
+            RenderTarget2D target = new RenderTarget2D(Game.GraphicsDevice, Game.GraphicsDevice.Viewport.Width, Game.GraphicsDevice.Viewport.Height, false, SurfaceFormat.Color, DepthFormat.None);
+            RenderTarget2D oldrender = Game.GraphicsDevice.GetRenderTarget(0);
             Game.GraphicsDevice.SetRenderTarget(0, target);
             // Cleared to transparent black so pixels left undrawn stay transparent in the texture.
             Game.GraphicsDevice.Clear(new Color(0, 0, 0, 0));

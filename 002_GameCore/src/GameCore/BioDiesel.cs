@@ -1,4 +1,3 @@
-using GameCore.Serializacao;
 
 namespace GameCore
 {

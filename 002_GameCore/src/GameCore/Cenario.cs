@@ -62,7 +62,7 @@ namespace GameCore
         /// Fills in level and position before placing, so a building read from the grid already
         /// knows where it is.
         /// </summary>
-        protected void setConstr(int x, int y, Construcao val, int nivel)
+        protected void setConstr(int x, int y, Construcao val, int nivel = 1)
         {
             val.Nivel = nivel;
             val.PosX = x;

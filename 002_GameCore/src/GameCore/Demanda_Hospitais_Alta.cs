@@ -1,7 +1,27 @@
+using System;
+
 namespace GameCore
 {
-    class Demanda_Hospitais_Alta : Noticia   
+    /// <summary>
+    /// News shown while the health shortage is above 6. Its text is chosen at random from three
+    /// entries starting at Not11.
+    /// </summary>
+    class SaudeBaixa : Noticia   
     {
+        internal SaudeBaixa()
+        {
+            this.Humor = eHumor.Aflita;
+        }
+
+        internal override string Mensagem
+        {
+            get
+            {
+                Random r = new Random();
+                // This depends on Not11, Not11+1 and Not11+2 being consecutive values in eStrings.
+                return Mundo.Textos.GetString((eStrings)((int)eStrings.Not11 + r.Next(3)));
+            }
+        }
 
         #region Virtual Methods
 

@@ -15,8 +15,8 @@ namespace GameCore {
                 // A new Random is created on every read, so reads made very close together can
                 // return the same text.
                 Random r = new Random();
-                // The message is picked at random between Not5 and the string that follows it.
-                return Mundo.Textos.GetString(eStrings.Not5 + r.Next(2)); 
+                // The message is picked at random between Not22 and the string that follows it.
+                return Mundo.Textos.GetString(eStrings.Not22 + r.Next(2)); 
             }
         }
 

@@ -4,7 +4,7 @@ namespace GameCore
 {
 	/// <summary>
 	/// News shown while school demand is above 7. Its text is chosen at random from three entries
-	/// starting at Edu1.
+	/// starting at Not15.
 	/// </summary>
 	class EducacaoBaixa : Noticia
 	{
@@ -16,8 +16,8 @@ namespace GameCore
 		internal override string Mensagem{
 			get {
 				Random r = new Random();
-				// This depends on Edu1, Edu1+1 and Edu1+2 being consecutive values in eStrings.
-				return Mundo.Textos.GetString((eStrings)((int)eStrings.Edu1 + r.Next(3)));
+				// This depends on Not15, Not15+1 and Not15+2 being consecutive values in eStrings.
+				return Mundo.Textos.GetString((eStrings)((int)eStrings.Not15 + r.Next(3)));
 			}
 		}
 

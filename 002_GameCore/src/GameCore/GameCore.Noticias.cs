@@ -4,7 +4,7 @@ namespace GameCore
 {
 	/// <summary>
 	/// News shown while crime is above 7. Its text is chosen at random from three entries starting
-	/// at Seg1.
+	/// at Not07.
 	/// </summary>
 	class SegurancaBaixa : Noticia
 	{
@@ -16,8 +16,8 @@ namespace GameCore
 		internal override string Mensagem{
 			get {
 				Random r = new Random();
-				// This depends on Seg1, Seg1+1 and Seg1+2 being consecutive values in eStrings.
-				return Mundo.Textos.GetString((eStrings)((int)eStrings.Seg1 + r.Next(3)));
+				// This depends on Not07, Not07+1 and Not07+2 being consecutive values in eStrings.
+				return Mundo.Textos.GetString((eStrings)((int)eStrings.Not07 + r.Next(3)));
 			}
 		}
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using PeldaDor.Tela;
 
 namespace GameCore {
     class Level7 : Cenario {

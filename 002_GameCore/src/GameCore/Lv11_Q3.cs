@@ -40,13 +40,13 @@ namespace GameCore
             return listObjetivos[0].completou;
         }
 
-        internal override Missao.eResMissao verificaMissao()
+        internal override eResMissao verificaMissao()
         {
-            Missao.eResMissao aux = base.verificaMissao();
+            eResMissao aux = base.verificaMissao();
 
             if (verificaCondicao())
             {
-                aux = Missao.eResMissao.Completou;
+                aux = eResMissao.Completou;
             }
 
             return EstadoMissao = aux;

@@ -32,15 +32,15 @@ namespace GameCore
             return compObjetivos();
         }
 
-        internal override Missao.eResMissao verificaMissao()
+        internal override eResMissao verificaMissao()
         {
             // Completion replaces whatever the base check returned, and the result is also stored
             // in EstadoMissao.
-            Missao.eResMissao aux = base.verificaMissao();
+            eResMissao aux = base.verificaMissao();
 
             if (verificaCondicao())
             {
-                aux = Missao.eResMissao.Completou;
+                aux = eResMissao.Completou;
             }
 
             return EstadoMissao = aux;

@@ -34,15 +34,15 @@ namespace GameCore
             return compObjetivos();
         }
 
-        internal override Missao.eResMissao verificaMissao()
+        internal override eResMissao verificaMissao()
         {
             // The base result is kept unless the condition holds, in which case completion
             // overrides it.
-            Missao.eResMissao aux = base.verificaMissao();
+            eResMissao aux = base.verificaMissao();
 
             if (verificaCondicao())
             {
-                aux = Missao.eResMissao.Completou;
+                aux = eResMissao.Completou;
             }
 
             return EstadoMissao = aux;

@@ -49,7 +49,7 @@ namespace GameCore
             return false;
         }
 
-        internal override Missao.eResMissao verificaMissao()
+        internal override eResMissao verificaMissao()
         {
             eResMissao rMissao = base.verificaMissao();
 

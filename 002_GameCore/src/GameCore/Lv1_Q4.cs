@@ -44,14 +44,14 @@ namespace GameCore
 
             // Having a fire station counts as success, and the purchase hint is dropped once this
             // happens.
-            if (Mundo.listaEspeciais.Contains(typeof(Sprite.Edificio.ClassesEdificios.Bombeiros)))
+            if (Mundo.listaEspeciais.Contains(typeof(Bombeiros)))
             {
                 listObjetivos[0].completou = true;
                 Noticia.RemoveNoticia(eCodNoticia.ComoComprar);
                 return true;
             }
             // If the next piece is not a fire station, the scenario is rolled back.
-            if(!(Mundo.proxPeca[0] is Sprite.Edificio.ClassesEdificios.Bombeiros))
+            if(!(Mundo.proxPeca[0] is Bombeiros))
             {
                 Mundo.CenarioAtual.voltarCenario();
                 // Both hints are removed first because AddNoticia refuses alerts that are already

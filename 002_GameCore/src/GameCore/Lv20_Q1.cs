@@ -58,7 +58,7 @@ namespace GameCore
             return compObjetivos();
         }
 
-        internal override Missao.eResMissao verificaMissao()
+        internal override eResMissao verificaMissao()
         {
             eResMissao rMissao = base.verificaMissao();
 

@@ -32,14 +32,14 @@ namespace GameCore
             return Mundo.listaEspeciais.Contains(typeof(BancoFederal));
         }
 
-        internal override Missao.eResMissao verificaMissao()
+        internal override eResMissao verificaMissao()
         {
             // A completed condition overrides the base result, which is stored in EstadoMissao.
-            Missao.eResMissao aux = base.verificaMissao();
+            eResMissao aux = base.verificaMissao();
 
             if (verificaCondicao())
             {
-                aux = Missao.eResMissao.Completou;
+                aux = eResMissao.Completou;
             }
 
             return EstadoMissao = aux;

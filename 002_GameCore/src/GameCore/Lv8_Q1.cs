@@ -56,7 +56,7 @@ namespace GameCore
             return compObjetivos();
         }
 
-        internal override Missao.eResMissao verificaMissao()
+        internal override eResMissao verificaMissao()
         {
             eResMissao rMissao = base.verificaMissao();
 

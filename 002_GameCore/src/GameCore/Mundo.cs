@@ -4,8 +4,6 @@ using System.Linq;
 using System.Text;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework;
-using GameLib.Miscellaneous;
-using GameLib.Event.Constants;
 using System.Security.Cryptography;
 
 namespace GameCore
@@ -754,8 +752,8 @@ namespace GameCore
                         Terreno te = Mundo.GetTerra(i + c.ModX, j + c.ModY);
 
                         // && binds tighter than ||, so a cell fails on an incompatible building or
-                        // on any terrain other than Pode.
-                        if (co != null && !c.compativelConstr(co) || c.compativelTerra(te) != eCompTerra.Pode)
+                        // on any terrain that is not Compativel.
+                        if (co != null && !c.compativelConstr(co) || c.compativelTerra(te) != eCompTerra.Compativel)
                         {
                             ok = false;
                             break;

@@ -282,14 +282,14 @@ namespace GameCore
         virtual protected void aoCombinar() { }
         internal virtual eCompTerra compativelTerra(Terreno terra)
         {
-            // Forest gives DestroiTerreno, park gives Compativel, and any other terrain gives
+            // Forest gives DestroiTerreno, grass gives Compativel, and any other terrain gives
             // DestroiConstrucao.
             if (terra.Tipo == eTipoTerreno.Floresta)
             {
                 return eCompTerra.DestroiTerreno;
             }
             else
-                return ((terra.Tipo == eTipoTerreno.Parque) ? eCompTerra.Compativel : eCompTerra.DestroiConstrucao);
+                return ((terra.Tipo == eTipoTerreno.Grama) ? eCompTerra.Compativel : eCompTerra.DestroiConstrucao);
         }
 
         #endregion

@@ -42,8 +42,8 @@ namespace GameCore
         {
             // The capacity only reserves space. The Add loop below is what makes the indexed
             // assignments valid.
-            ListNot = new List<Noticia>((int)eCodNoticia.NUM_NOTICIAS);
-            for (int i = 0; i < (int)eCodNoticia.NUM_NOTICIAS; i++)
+            ListNot = new List<Noticia>((int)eCodNoticia.MAXIMO);
+            for (int i = 0; i < (int)eCodNoticia.MAXIMO; i++)
                 ListNot.Add(null);
             ListVerifNot = new List<Noticia>();
 
@@ -51,16 +51,16 @@ namespace GameCore
             ListNot[(int)eCodNoticia.ConstrEnergeticaCara] = new ConstrEnergeticaCara();
             ListNot[(int)eCodNoticia.ArPoluido] = new ArPoluido();
             ListNot[(int)eCodNoticia.CaixaBaixo] = new CaixaBaixo();
-            ListNot[(int)eCodNoticia.Educacao_Alta] = new EducacaoAlta();
-            ListNot[(int)eCodNoticia.Educacao_Baixa] = new EducacaoBaixa();
+            ListNot[(int)eCodNoticia.EducacaoAlta] = new EducacaoAlta();
+            ListNot[(int)eCodNoticia.EducacaoBaixa] = new EducacaoBaixa();
             ListNot[(int)eCodNoticia.EmpregoBaixo] = new EmpregoBaixo();
-            ListNot[(int)eCodNoticia.Prazer_Alto] = new PrazerAlto();
-            ListNot[(int)eCodNoticia.Prazer_Baixo] = new PrazerBaixo();
+            ListNot[(int)eCodNoticia.PrazerAlto] = new PrazerAlto();
+            ListNot[(int)eCodNoticia.PrazerBaixo] = new PrazerBaixo();
             ListNot[(int)eCodNoticia.RioSujo] = new RioSujo();
             ListNot[(int)eCodNoticia.SaudeAlta] = new SaudeAlta();
-            ListNot[(int)eCodNoticia.Saude_Baixa] = new SaudeBaixa();
-            ListNot[(int)eCodNoticia.Seguranca_Alta] = new SegurancaAlta();
-            ListNot[(int)eCodNoticia.Seguranca_Baixa] = new SegurancaBaixa();
+            ListNot[(int)eCodNoticia.SaudeBaixa] = new SaudeBaixa();
+            ListNot[(int)eCodNoticia.SegurancaAlta] = new SegurancaAlta();
+            ListNot[(int)eCodNoticia.SegurancaBaixa] = new SegurancaBaixa();
             ListNot[(int)eCodNoticia.JogouLixo] = new JogouLixo();
             ListNot[(int)eCodNoticia.DestroiConstr] = new DestroiConstr();
             ListNot[(int)eCodNoticia.ConstrLonge] = new ConstrLonge();
@@ -85,24 +85,25 @@ namespace GameCore
             ListNot[(int)eCodNoticia.JogarLixoErro] = new JogarLixoErro();
             ListNot[(int)eCodNoticia.CriaBlock] = new CriaBlock();
             ListNot[(int)eCodNoticia.CriaBlockErro] = new CriaBlockErro();
+            ListNot[(int)eCodNoticia.Terremoto] = new Noticia();
 
             // Only alerts in this list are polled by VerificaNoticias, and AddNoticia appends them
             // instead of putting them first. Their order here is the order they queue in when
             // several become valid in the same round.
-            ListVerifNot.Add(ListNot[(int)eCodNoticia.Prazer_Alto]);
+            ListVerifNot.Add(ListNot[(int)eCodNoticia.PrazerAlto]);
             ListVerifNot.Add(ListNot[(int)eCodNoticia.SaudeAlta]);
             ListVerifNot.Add(ListNot[(int)eCodNoticia.AmbienteAlto]);
-            ListVerifNot.Add(ListNot[(int)eCodNoticia.Educacao_Alta]);
-            ListVerifNot.Add(ListNot[(int)eCodNoticia.Seguranca_Alta]);
+            ListVerifNot.Add(ListNot[(int)eCodNoticia.EducacaoAlta]);
+            ListVerifNot.Add(ListNot[(int)eCodNoticia.SegurancaAlta]);
             ListVerifNot.Add(ListNot[(int)eCodNoticia.CaixaBaixo]);
             ListVerifNot.Add(ListNot[(int)eCodNoticia.ConstrEnergeticaCara]);
             ListVerifNot.Add(ListNot[(int)eCodNoticia.ArPoluido]);
             ListVerifNot.Add(ListNot[(int)eCodNoticia.EmpregoBaixo]);
             ListVerifNot.Add(ListNot[(int)eCodNoticia.RioSujo]);
-            ListVerifNot.Add(ListNot[(int)eCodNoticia.Educacao_Baixa]);
-            ListVerifNot.Add(ListNot[(int)eCodNoticia.Prazer_Baixo]);
-            ListVerifNot.Add(ListNot[(int)eCodNoticia.Saude_Baixa]);
-            ListVerifNot.Add(ListNot[(int)eCodNoticia.Seguranca_Baixa]);
+            ListVerifNot.Add(ListNot[(int)eCodNoticia.EducacaoBaixa]);
+            ListVerifNot.Add(ListNot[(int)eCodNoticia.PrazerBaixo]);
+            ListVerifNot.Add(ListNot[(int)eCodNoticia.SaudeBaixa]);
+            ListVerifNot.Add(ListNot[(int)eCodNoticia.SegurancaBaixa]);
             ListVerifNot.Add(ListNot[(int)eCodNoticia.MuitoLixo]);
             ListVerifNot.Add(ListNot[(int)eCodNoticia.NaoCompraConstr]);
             ListVerifNot.Add(ListNot[(int)eCodNoticia.NaoEmpilha]);
@@ -146,7 +147,7 @@ namespace GameCore
         /// <param name="not">Código da notícia</param>
         /// <param name="tempoExpira">Número de rodadas até a notícia poder ser adicionada novamente</param>
         /// <returns></returns>
-        internal static bool AddNoticia(eCodNoticia not, int tempoExpira)
+        internal static bool AddNoticia(eCodNoticia not, int tempoExpira = 0)
         {
             return Noticia.AddNoticia(Noticia.ListNot[(int)not], tempoExpira);
         }

@@ -19,6 +19,7 @@ namespace GameCore
             MaxNivel = 1;
             custo = 0;
             TextoIlust = "A reforesting center's purpose is to plant trees.";
+            EnumEsp = eConstrEspeciais.ReservaAmbiental;
         }
 
         internal override int AguaSuja
@@ -33,7 +34,7 @@ namespace GameCore
 
         public override String ToString()
         {
-            // The displayed name comes from ReservaAmbiental, not from a value of its own.
+            // The displayed name comes from ReservaAmbiental, the value set in EnumEsp.
             return Especiais.NomePecaEspecial(eConstrEspeciais.ReservaAmbiental);
         }
 

@@ -29,7 +29,7 @@ namespace GameCore
 		internal string GetSprite(string arquivo)
 		{
 			// The language string becomes a folder, e.g. Contents\<language>\Blockmania\Level.
-			return "Contents\\" + IdiomaAtual() + "\\" + arquivo;
+			return "Contents/" + IdiomaAtual() + "/" + arquivo;
 		}
 
 		private static string[] DeSerializeArray(string fileName)

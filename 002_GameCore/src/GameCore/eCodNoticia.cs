@@ -32,6 +32,7 @@ namespace GameCore
         ConstruirAterroErro,
         JogarLixoErro,
         CriaBlock,CriaBlockErro,
+        Terremoto,
         MAXIMO
     }
 }

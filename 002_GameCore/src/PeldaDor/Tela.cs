@@ -95,7 +95,7 @@ namespace PeldaDor
             // that event only fires from FimFilho.
             MudarEstado(_entrada, EstadoTela.Entrando);
         }
-        protected void Sair(Tela destino)
+        protected void Sair(Tela destino = null)
         {
             #region Define Destino
             this.Destino = destino;
