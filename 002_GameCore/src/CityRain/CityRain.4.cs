@@ -316,7 +316,8 @@ namespace CityRain
                         SobeTela();
 
                         stateFila = GameStates.HowTo;
-
+                        TelaPool.HowToPlay.EstadoOrigem = GameStates.Playing;
+                        TelaPool.HowToPlay.Entrar(null);
                         break;
 
                     case eMenuInGame.options:

@@ -220,15 +220,13 @@ namespace CityRain
             // A frame in which the full-screen action fires runs no screen update.
             if (InputPool.AcaoFullScreen())
             {
-                // With a profile, only the stored preference is flipped and saved. The mode itself
-                // is not changed on this path.
+                // With a profile, the stored preference is flipped and saved as well.
                 if (GameCore.Memoria.ProfileAtual != null)
                 {
                     GameCore.Memoria.ProfileAtual.Fullscreen = !GameCore.Memoria.ProfileAtual.Fullscreen;
                     GameCore.Memoria.SaveInfo();
                 }
-                else
-                    AlternaFullScreenJanela();
+                AlternaFullScreenJanela();
             }
 
             else

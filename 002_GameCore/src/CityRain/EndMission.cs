@@ -85,7 +85,6 @@ namespace CityRain
         }
         void EndMission_OnFimSaida()
         {
-            ThreadRanking.Abort();
         }
 
         private void ResetarVariaveisEndMission()

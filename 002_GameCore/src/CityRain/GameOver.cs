@@ -156,9 +156,7 @@ namespace CityRain
         void GameOver_OnFimSaida()
         {
             // A new thread is created on every entry and only started when the separating
-            // animation ends. If the exit comes before that, Abort is called on a thread that was
-            // never started.
-            ThreadRanking.Abort();
+            // animation ends; the ranking check returns at once, so there is nothing to stop.
         }
         void GameOver_OnIniciarEntrada()
         {

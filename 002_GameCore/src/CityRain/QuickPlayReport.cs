@@ -221,11 +221,10 @@ namespace CityRain
 
         #region Eventos
         /// <summary>
-        /// Stops the ranking check if it is still running when the screen finishes leaving.
+        /// The ranking check returns at once, so nothing is left running when the screen finishes leaving.
         /// </summary>
         void QuickPlayReport_OnFimSaida()
         {
-            ThreadRanking.Abort();
         }
 
         /// <summary>

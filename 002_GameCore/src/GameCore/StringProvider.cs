@@ -28,7 +28,7 @@ namespace GameCore
 
 		internal string GetSprite(string arquivo)
 		{
-			// The language string becomes a folder, e.g. Contents\<language>\Blockmania\Level.
+			// The language string becomes a folder, e.g. Contents/<language>/Blockmania/Level.
 			return "Contents/" + IdiomaAtual() + "/" + arquivo;
 		}
 
