@@ -334,6 +334,7 @@ namespace CityRain
                         // the next game.
                         Mundo.EmiteNoticia = true;
                         Tutorial.terraDestaque.Clear();
+                        IdxMenuInGame = 0;
 
                         stateFila = GameStates.Menu;
                         TelaPool.MainMenu.Entrar(null);
