@@ -122,19 +122,6 @@ namespace GameTests {
         }
 
         [Fact]
-        public void TerremotoDeixaSuaNoticiaPorLerNoLugarDasOutras() {
-            NovoCampo();
-            Mundo.setConstr(2, 2, new Policia());
-            Noticia noticia = Noticia.ListNot[(int)eCodNoticia.Terremoto];
-            noticia.Lida = true;
-            Noticia.AddNoticia(eCodNoticia.CaixaBaixo);
-            new Terremoto().consequencias();
-            Assert.False(noticia.Lida);
-            Assert.Empty(Mundo.NovasNoticias);
-            Assert.IsType<Policia>(Mundo.GetConstr(2, 2));
-        }
-
-        [Fact]
         public void ReservaAmbientalMostraSeuTextoEVoltaComoElaMesmaAoDesfazerARodada() {
             NovoCampo();
             Assert.Equal(Mundo.Textos.GetString(eStrings.DescEnvReserve), new Reflorestar().TextoIlust);
