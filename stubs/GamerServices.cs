@@ -10,9 +10,6 @@ using Microsoft.Xna.Framework.Storage;
 
 namespace Microsoft.Xna.Framework.GamerServices {
     public enum MessageBoxIcon {
-        None,
-        Error,
-        Warning,
         Alert
     }
 

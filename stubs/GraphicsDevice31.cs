@@ -27,8 +27,6 @@ namespace Microsoft.Xna.Framework.Graphics {
 
     // MonoGame never throws it.
     public sealed class OutOfVideoMemoryException : Exception {
-        public OutOfVideoMemoryException() { }
-        public OutOfVideoMemoryException(string message) : base(message) { }
     }
 
     public static class ExtensoesGraphicsDevice {

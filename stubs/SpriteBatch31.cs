@@ -4,13 +4,11 @@
 namespace Microsoft.Xna.Framework.Graphics {
     public enum SpriteBlendMode {
         None,
-        AlphaBlend,
-        Additive
+        AlphaBlend
     }
 
     public enum SaveStateMode {
-        None,
-        SaveState
+        None
     }
 
     public static class ExtensoesSpriteBatch {
@@ -26,7 +24,6 @@ namespace Microsoft.Xna.Framework.Graphics {
         static BlendState Mistura(SpriteBlendMode modo) {
             switch (modo) {
                 case SpriteBlendMode.None: return BlendState.Opaque;
-                case SpriteBlendMode.Additive: return BlendState.Additive;
                 default: return BlendState.NonPremultiplied;
             }
         }
