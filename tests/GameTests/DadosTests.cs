@@ -1,11 +1,4 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Linq;
-using System.Reflection;
 using System.Text.RegularExpressions;
-using GameCore;
-using Xunit;
 using ePosSprites = global::CityRain.ePosSprites;
 
 namespace GameTests {
@@ -42,8 +35,7 @@ namespace GameTests {
             Assert.All(lidas, nome => Assert.True(f.Jogo.PosSprites._posicoes.ContainsKey(Enum.Parse<ePosSprites>(nome)), nome));
 
             // Each credits group is a title followed by its names.
-            var grupos = (List<List<string>>)f.Jogo.TelaPool.Creditos.GetType()
-                .GetField("LstInformacoes", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f.Jogo.TelaPool.Creditos);
+            var grupos = (List<List<string>>)JogoDeTeste.Campo(f.Jogo.TelaPool.Creditos, "LstInformacoes");
             Assert.NotEmpty(grupos);
             Assert.All(grupos, g => Assert.True(g.Count >= 2 && g.All(t => !string.IsNullOrWhiteSpace(t)), string.Join("/", g)));
         }

@@ -1,8 +1,3 @@
-using System.IO;
-using GameCore;
-using Xunit;
-using GameStates = global::CityRain.GameStates;
-
 namespace GameTests {
     [Collection("Jogo")]
     public class InicioTests {

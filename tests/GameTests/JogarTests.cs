@@ -1,45 +1,9 @@
-using System;
-using System.Collections.Generic;
-using System.Reflection;
-using GameCore;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.GamerServices;
-using Microsoft.Xna.Framework.Input;
-using Xunit;
-using Jogo = global::CityRain.CityRain;
-using GameStates = global::CityRain.GameStates;
-
 namespace GameTests {
     [Collection("Jogo")]
     public class JogarTests {
         readonly JogoFixture f;
         JogoDeTeste j;
         public JogarTests(JogoFixture f) { this.f = f; }
-
-        // Main menu → Play → Quick Play → Play; the trial keeps Very Easy (9x9, no blocks).
-        void IniciaQuickPlay() {
-            j = f.NoMenu();
-            j.Aperta(Keys.Down);
-            j.Aperta(Keys.Enter);
-            j.AteEstado(GameStates.MenuPlay, 300);
-            j.Quadros(60);
-            j.Aperta(Keys.Down);
-            j.Aperta(Keys.Enter);
-            j.AteEstado(GameStates.QuickPlayConf, 300);
-            j.Quadros(60);
-            j.Aperta(Keys.Enter);
-            j.AteEstado(GameStates.Playing, 900);
-        }
-
-        // Pause menu (Escape), Quit (one up from Resume, the wrap of four items), main menu.
-        void SaiParaMenu() {
-            j.Aperta(Keys.Escape);
-            j.AteEstado(GameStates.MenuInGame, 300);
-            j.Quadros(30);
-            j.Aperta(Keys.Up);
-            j.Aperta(Keys.Enter);
-            j.AteEstado(GameStates.Menu, 300);
-        }
 
         static List<(int x, int y)> Grama() {
             var celulas = new List<(int x, int y)>();
@@ -52,26 +16,29 @@ namespace GameTests {
 
         // Arrows take the falling piece to the cell (Left raises X, Down raises Y); Enter drops it.
         void Solta((int x, int y) celula) {
-            int rodada = Mundo.rodada;
             for (int i = 0; i < 20 && Mundo.Pa_X != celula.x; i++)
                 j.Aperta(Mundo.Pa_X < celula.x ? Keys.Left : Keys.Right);
             for (int i = 0; i < 20 && Mundo.Pa_Y != celula.y; i++)
                 j.Aperta(Mundo.Pa_Y < celula.y ? Keys.Down : Keys.Up);
             Assert.Equal(celula, (Mundo.Pa_X, Mundo.Pa_Y));
-            j.Aperta(Keys.Enter);
-            j.Ate(() => Mundo.rodada > rodada, 300, "piece landed");
+            j.SoltaPeca();
         }
 
-        // The special is unlocked in the profile, as a quest reward does, and bought by the game's own call.
-        static void CompraEspecial(eConstrEspeciais especial) {
-            Mundo.EspeciaisDestravadas.Add(especial);
+        // The special is unlocked in the profile, as a quest reward does, and bought by the game's
+        // own call; after a first piece the centre lands with its bar full. Returns the grass cells.
+        List<(int x, int y)> ConstroiCentro(eConstrEspeciais centro) {
+            Mundo.EspeciaisDestravadas.Add(centro);
             Mundo.Caixa = 3000;
-            Assert.True(Mundo.comprarConstr(especial));
+            Assert.True(Mundo.comprarConstr(centro));
+            var grama = Grama();
+            Solta(grama[0]);
+            Solta(grama[1]);
+            return grama;
         }
 
         [Fact]
         public void PecasMovemGiramCaemConstroemESobemDeNivel() {
-            IniciaQuickPlay();
+            j = f.NoMenu().EntraNoQuickPlay();
             var grama = Grama();
             j.Aperta(Keys.Right);
             j.Aperta(Keys.Right);
@@ -103,12 +70,12 @@ namespace GameTests {
             Assert.Equal(2, termica.Nivel);
             j.Ate(() => termica.FumacaProduzida > 0, 120, "smoke");
             j.Ate(() => destruicao.Lida, 1500, "destroy news shown");
-            SaiParaMenu();
+            j.SaiParaMenu();
         }
 
         [Fact]
         public void CompraEspecialNoCarrossel() {
-            IniciaQuickPlay();
+            j = f.NoMenu().EntraNoQuickPlay();
             Mundo.Caixa = 250;
             j.Aperta(Keys.B);
             j.AteEstado(GameStates.Buy, 300);
@@ -128,25 +95,17 @@ namespace GameTests {
             Assert.Equal(50, Mundo.Caixa);
             Assert.IsType<Bombeiros>(Mundo.proxPeca[0]);
             Assert.Equal(1, Mundo.EstatisticaQuickPlay.EspeciaisCompradas);
-            SaiParaMenu();
+            j.SaiParaMenu();
         }
 
         [Fact]
         public void TerremotoDerrubaPrediosEVoltaAoJogo() {
             j = f.NoMenu();
-            bool[] fases = (bool[])Memoria.ProfileAtual.FasesLiberadas.Clone();
-            Guide.SimulateTrialMode = false;
-            try {
+            using (JogoDeTeste.GuardaProgresso())
+            using (JogoDeTeste.ForaDoTrial()) {
                 // With levels 1-12 open the campaign menu opens on level 12, the one with earthquakes.
-                for (int i = 0; i < fases.Length; i++)
-                    Memoria.ProfileAtual.FasesLiberadas[i] = i < 12;
-                j.Aperta(Keys.Down);
-                j.Aperta(Keys.Enter);
-                j.AteEstado(GameStates.MenuPlay, 300);
-                j.Quadros(60);
-                j.Aperta(Keys.Enter);
-                j.AteEstado(GameStates.SelecionarCampanha, 300);
-                j.Quadros(90);
+                JogoDeTeste.LiberaNiveis(12);
+                j.EntraNaCampanha();
                 j.Aperta(Keys.Enter);
                 j.AteEstado(GameStates.Playing, 900);
                 Assert.IsType<Level12>(Mundo.CenarioAtual);
@@ -176,21 +135,15 @@ namespace GameTests {
                     }
                 Assert.True(caidos > 0);
                 Assert.False(noticia.Lida);
-                SaiParaMenu();
-            } finally {
-                Guide.SimulateTrialMode = true;
-                Array.Copy(fases, Memoria.ProfileAtual.FasesLiberadas, fases.Length);
+                j.SaiParaMenu();
             }
         }
 
         [Fact]
         public void CentroDeUrbanismoDesfazARodada() {
-            IniciaQuickPlay();
+            j = f.NoMenu().EntraNoQuickPlay();
             try {
-                CompraEspecial(eConstrEspeciais.CentroUrbanismo);
-                var grama = Grama();
-                Solta(grama[0]);
-                Solta(grama[1]); // the centre lands with its bar full
+                var grama = ConstroiCentro(eConstrEspeciais.CentroUrbanismo);
                 Assert.Equal(15, Mundo.energiaBack);
                 double caixa = Mundo.Caixa;
                 Solta(grama[2]);
@@ -206,7 +159,7 @@ namespace GameTests {
                 j.Aperta(Keys.R);
                 Assert.NotNull(Mundo.GetConstr(grama[2].x, grama[2].y));
                 Assert.Equal(1, Mundo.energiaBack);
-                SaiParaMenu();
+                j.SaiParaMenu();
             } finally {
                 Mundo.EspeciaisDestravadas.Remove(eConstrEspeciais.CentroUrbanismo);
             }
@@ -214,12 +167,9 @@ namespace GameTests {
 
         [Fact]
         public void CentroBurocraticoReduzAQuedaPorUmaRodada() {
-            IniciaQuickPlay();
+            j = f.NoMenu().EntraNoQuickPlay();
             try {
-                CompraEspecial(eConstrEspeciais.CentroBurocratico);
-                var grama = Grama();
-                Solta(grama[0]);
-                Solta(grama[1]); // the centre lands with its bar full
+                var grama = ConstroiCentro(eConstrEspeciais.CentroBurocratico);
                 Assert.Equal(7, Mundo.PoderDiminuirVelocidade);
                 double velocidade = Mundo.VelCaida;
                 j.Aperta(Keys.S);
@@ -233,7 +183,7 @@ namespace GameTests {
                 Solta(grama[2]);
                 Assert.Equal(velocidade, Mundo.VelCaida);
                 Assert.Equal(1, Mundo.PoderDiminuirVelocidade);
-                SaiParaMenu();
+                j.SaiParaMenu();
             } finally {
                 Mundo.EspeciaisDestravadas.Remove(eConstrEspeciais.CentroBurocratico);
             }
@@ -244,9 +194,8 @@ namespace GameTests {
             // A police, hospital or school upgrade flashes its service area: the blue of the
             // tint goes 255 → 0 → 255 as the radius timer counts down from 1000 ms to 0.
             Jogo jogo = f.Jogo;
-            const BindingFlags privado = BindingFlags.NonPublic | BindingFlags.Instance;
-            var raio = (short[,])typeof(Jogo).GetField("radius", privado).GetValue(jogo);
-            MethodInfo calculaCor = typeof(Jogo).GetMethod("CalculaCor", privado);
+            var raio = (short[,])JogoDeTeste.Campo(jogo, "radius");
+            MethodInfo calculaCor = typeof(Jogo).GetMethod("CalculaCor", BindingFlags.NonPublic | BindingFlags.Instance);
             int anterior = 255;
             try {
                 for (short tempo = 1000; tempo >= 0; tempo -= 10) {

@@ -1,15 +1,4 @@
-using System.Collections.Generic;
-using System.Reflection;
-using GameCore;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.GamerServices;
-using Microsoft.Xna.Framework.Input;
-using Xunit;
-using GameStates = global::CityRain.GameStates;
-using InfoJogo = global::CityRain.InfoJogo;
-using Rank = global::CityRain.Rank;
 using Sound = global::CityRain.Sound;
-using EstadoTela = global::PeldaDor.Tela.EstadoTela;
 
 namespace GameTests {
     [Collection("Jogo")]
@@ -17,79 +6,50 @@ namespace GameTests {
         readonly JogoFixture f;
         public MenusTests(JogoFixture f) { this.f = f; }
 
-        static readonly List<Keys> Teclado = (List<Keys>)typeof(Keyboard)
-            .GetField("_keys", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-
-        const int RETOMAR = 0, COMO_JOGAR = 1, OPCOES = 2, SAIR = 3;
-
-        static object Campo(object dono, string nome) {
-            for (System.Type t = dono.GetType(); ; t = t.BaseType) {
-                FieldInfo campo = t.GetField(nome, BindingFlags.NonPublic | BindingFlags.Instance);
-                if (campo != null)
-                    return campo.GetValue(dono);
-            }
+        // F1 in play opens how to play.
+        static void AbreAjuda(JogoDeTeste j) {
+            j.Aperta(Keys.F1);
+            j.AteEstado(GameStates.HowTo, 60);
+            j.EsperaTela(j.TelaPool.HowToPlay, 300);
         }
 
-        /// <summary>Main menu, Play, Quick Play, Play (the trial's Very Easy preset), tips, play.</summary>
-        JogoDeTeste EntraNoJogo() {
-            JogoDeTeste j = f.NoMenu();
-            // Down always selects Play.
-            j.Aperta(Keys.Down);
+        // Enter through how to play's three pages, back to play.
+        static void PassaAsTresPaginas(JogoDeTeste j) {
             j.Aperta(Keys.Enter);
-            j.AteEstado(GameStates.MenuPlay, 300);
-            j.Ate(() => j.TelaPool.PlayMenu.Estado == EstadoTela.Normal, 300, "play menu");
-            j.Aperta(Keys.Down);
             j.Aperta(Keys.Enter);
-            j.AteEstado(GameStates.QuickPlayConf, 300);
-            j.Ate(() => j.TelaPool.QuickPlayConf.Estado == EstadoTela.Normal, 300, "quick play settings");
             j.Aperta(Keys.Enter);
-            j.AteEstado(GameStates.Playing, 1000);
-            j.Quadros(30);
-            return j;
+            j.AteEstado(GameStates.Playing, 300);
         }
 
-        void AbreMenuDePausa(JogoDeTeste j) {
-            j.Aperta(Keys.Escape);
-            j.AteEstado(GameStates.MenuInGame, 300);
-            j.Quadros(30);
-        }
-
-        /// <summary>Down to the item, then Enter (the highlight may be left from the last visit).</summary>
-        void EscolheNoMenuDePausa(JogoDeTeste j, int item) {
-            for (int i = 0; i < 4 && (int)Campo(j, "IdxMenuInGame") != item; i++)
-                j.Aperta(Keys.Down);
+        // Up selects Options on the main menu, Enter opens it.
+        static void AbreOptions(JogoDeTeste j) {
+            j.Aperta(Keys.Up);
             j.Aperta(Keys.Enter);
+            j.AteEstado(GameStates.Options, 300);
+            j.EsperaTela(j.TelaPool.OptionsMenu, 300);
         }
 
         [Fact]
         public void MenuDePausaRetomaAbreOptionsESaiParaOMenuPrincipal() {
-            JogoDeTeste j = EntraNoJogo();
-            AbreMenuDePausa(j);
-            EscolheNoMenuDePausa(j, OPCOES);
+            JogoDeTeste j = f.NoMenu().EntraNoQuickPlay();
+            j.AbreMenuDePausa();
+            j.EscolheNoMenuDePausa(JogoDeTeste.OPCOES);
             j.AteEstado(GameStates.Options, 120);
-            j.Ate(() => j.TelaPool.OptionsMenu.Estado == EstadoTela.Normal, 300, "options");
-            // Opened from play, Options goes back to the pause menu, not the main menu.
-            j.Aperta(Keys.Escape);
-            j.AteEstado(GameStates.MenuInGame, 300);
-            j.Quadros(30);
-            EscolheNoMenuDePausa(j, SAIR);
-            j.AteEstado(GameStates.Menu, 300);
+            j.EsperaTela(j.TelaPool.OptionsMenu, 300);
+            // Opened from play, Options goes back (Escape) to the pause menu, not the main menu.
+            j.SaiParaMenu();
             // The next game's pause menu opens on Resume.
-            j = EntraNoJogo();
-            AbreMenuDePausa(j);
+            j = f.NoMenu().EntraNoQuickPlay();
+            j.AbreMenuDePausa();
             j.Aperta(Keys.Enter);
             j.AteEstado(GameStates.Playing, 300);
-            AbreMenuDePausa(j);
-            EscolheNoMenuDePausa(j, SAIR);
-            j.AteEstado(GameStates.Menu, 300);
+            j.SaiParaMenu();
         }
 
         [Fact]
         public void AjudaNoJogoTemTresPaginasEVoltaAoJogo() {
-            JogoDeTeste j = EntraNoJogo();
-            j.Aperta(Keys.F1);
-            j.AteEstado(GameStates.HowTo, 60);
-            j.Ate(() => j.TelaPool.HowToPlay.Estado == EstadoTela.Normal, 300, "how to play");
+            JogoDeTeste j = f.NoMenu().EntraNoQuickPlay();
+            AbreAjuda(j);
             // Cancel steps back a page and never leaves from the first one.
             j.Aperta(Keys.Escape);
             j.Aperta(Keys.Enter);
@@ -97,47 +57,31 @@ namespace GameTests {
             j.Aperta(Keys.Enter);
             j.Aperta(Keys.Enter);
             Assert.Equal(EstadoTela.Normal, j.TelaPool.HowToPlay.Estado);
-            Assert.Equal(2, Campo(j.TelaPool.HowToPlay, "IdxSubTelaAtual"));
+            Assert.Equal(2, JogoDeTeste.Campo(j.TelaPool.HowToPlay, "IdxSubTelaAtual"));
             j.Aperta(Keys.Enter);
             j.AteEstado(GameStates.Playing, 300);
-            AbreMenuDePausa(j);
-            EscolheNoMenuDePausa(j, SAIR);
-            j.AteEstado(GameStates.Menu, 300);
+            j.SaiParaMenu();
         }
 
         [Fact]
         public void ComoJogarDoMenuDePausaComecaNaPrimeiraPaginaEVoltaAoJogo() {
-            JogoDeTeste j = EntraNoJogo();
+            JogoDeTeste j = f.NoMenu().EntraNoQuickPlay();
             // Left on its last page.
-            j.Aperta(Keys.F1);
-            j.AteEstado(GameStates.HowTo, 60);
-            j.Ate(() => j.TelaPool.HowToPlay.Estado == EstadoTela.Normal, 300, "how to play");
-            j.Aperta(Keys.Enter);
-            j.Aperta(Keys.Enter);
-            j.Aperta(Keys.Enter);
-            j.AteEstado(GameStates.Playing, 300);
-            AbreMenuDePausa(j);
-            EscolheNoMenuDePausa(j, COMO_JOGAR);
+            AbreAjuda(j);
+            PassaAsTresPaginas(j);
+            j.AbreMenuDePausa();
+            j.EscolheNoMenuDePausa(JogoDeTeste.COMO_JOGAR);
             j.AteEstado(GameStates.HowTo, 300);
-            j.Ate(() => j.TelaPool.HowToPlay.Estado == EstadoTela.Normal, 300, "how to play");
-            Assert.Equal(0, Campo(j.TelaPool.HowToPlay, "IdxSubTelaAtual"));
-            j.Aperta(Keys.Enter);
-            j.Aperta(Keys.Enter);
-            j.Aperta(Keys.Enter);
-            j.AteEstado(GameStates.Playing, 300);
-            AbreMenuDePausa(j);
-            EscolheNoMenuDePausa(j, SAIR);
-            j.AteEstado(GameStates.Menu, 300);
+            j.EsperaTela(j.TelaPool.HowToPlay, 300);
+            Assert.Equal(0, JogoDeTeste.Campo(j.TelaPool.HowToPlay, "IdxSubTelaAtual"));
+            PassaAsTresPaginas(j);
+            j.SaiParaMenu();
         }
 
         [Fact]
         public void OptionsMudaVolumesELigaEDesligaOSomNoProfile() {
             JogoDeTeste j = f.NoMenu();
-            // Up selects Options on the main menu, Enter opens it.
-            j.Aperta(Keys.Up);
-            j.Aperta(Keys.Enter);
-            j.AteEstado(GameStates.Options, 300);
-            j.Ate(() => j.TelaPool.OptionsMenu.Estado == EstadoTela.Normal, 300, "options");
+            AbreOptions(j);
             float musica = Sound.volMusic, efeitos = Sound.volInterface;
             j.Aperta(Keys.Down);
             j.Aperta(Keys.Right);
@@ -184,10 +128,7 @@ namespace GameTests {
                 Mundo.AdicionaRanking(Mundo.RankingQuick, new Rank { nome = "Player", score = 987654 });
                 Mundo.AdicionaRanking(Mundo.RankingBlockMania, new Rank { nome = "Player", score = 87654 });
                 // Options' Back row saves on the way out.
-                j.Aperta(Keys.Up);
-                j.Aperta(Keys.Enter);
-                j.AteEstado(GameStates.Options, 300);
-                j.Ate(() => j.TelaPool.OptionsMenu.Estado == EstadoTela.Normal, 300, "options");
+                AbreOptions(j);
                 j.Aperta(Keys.Up);
                 j.Aperta(Keys.Enter);
                 j.AteEstado(GameStates.Menu, 300);
@@ -225,11 +166,11 @@ namespace GameTests {
             j.Aperta(Keys.Left);
             j.Aperta(Keys.Enter);
             j.AteEstado(GameStates.Credits, 300);
-            var grupos = (List<List<string>>)Campo(j.TelaPool.Creditos, "LstInformacoes");
+            var grupos = (List<List<string>>)JogoDeTeste.Campo(j.TelaPool.Creditos, "LstInformacoes");
             Assert.True(grupos.Count > 1);
             // 3 s a group; the last one stays.
             j.Quadros(60 * 3 * grupos.Count + 120);
-            Assert.Equal(grupos.Count - 1, Campo(j.TelaPool.Creditos, "IdxInfoAtual"));
+            Assert.Equal(grupos.Count - 1, JogoDeTeste.Campo(j.TelaPool.Creditos, "IdxInfoAtual"));
             j.Aperta(Keys.Enter);
             j.AteEstado(GameStates.Menu, 300);
         }
@@ -241,9 +182,9 @@ namespace GameTests {
             j.Aperta(Keys.F11);
             Assert.Equal(!cheia, j.graphics.IsFullScreen);
             Assert.Equal(!preferencia, Memoria.ProfileAtual.Fullscreen);
-            Teclado.Add(Keys.LeftAlt);
+            JogoDeTeste.Teclas.Add(Keys.LeftAlt);
             j.Aperta(Keys.Enter);
-            Teclado.Remove(Keys.LeftAlt);
+            JogoDeTeste.Teclas.Remove(Keys.LeftAlt);
             Assert.Equal(cheia, j.graphics.IsFullScreen);
             Assert.Equal(preferencia, Memoria.ProfileAtual.Fullscreen);
             Assert.Equal(GameStates.Menu, j.state);
@@ -257,23 +198,23 @@ namespace GameTests {
             j.Aperta(Keys.Left);
             j.Aperta(Keys.Enter);
             j.AteEstado(GameStates.DemoFimXbox, 300);
-            j.Ate(() => j.TelaPool.DemoFimXbox.Estado == EstadoTela.Normal, 300, "demo end screen");
+            j.EsperaTela(j.TelaPool.DemoFimXbox, 300);
             // Pad X asks the marketplace, which opens nothing; pad B goes back with Quit selected.
             j.Aperta(Keys.D3);
             Assert.Equal(GameStates.DemoFimXbox, j.state);
             j.Aperta(Keys.D2);
             j.AteEstado(GameStates.Menu, 300);
-            j.Ate(() => j.TelaPool.MainMenu.Estado == EstadoTela.Normal, 300, "main menu");
+            j.EsperaTela(j.TelaPool.MainMenu, 300);
             FieldInfo sair = typeof(Game).GetField("_shouldExit", BindingFlags.NonPublic | BindingFlags.Instance);
-            Guide.SimulateTrialMode = false;
-            try {
-                j.Aperta(Keys.Enter);
-                Assert.True((bool)sair.GetValue(j));
-            } finally {
-                // The harness never ends the game: the request is withdrawn for the next tests.
-                sair.SetValue(j, false);
-                typeof(Game).GetField("_suppressDraw", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(j, false);
-                Guide.SimulateTrialMode = true;
+            using (JogoDeTeste.ForaDoTrial()) {
+                try {
+                    j.Aperta(Keys.Enter);
+                    Assert.True((bool)sair.GetValue(j));
+                } finally {
+                    // The harness never ends the game: the request is withdrawn for the next tests.
+                    sair.SetValue(j, false);
+                    typeof(Game).GetField("_suppressDraw", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(j, false);
+                }
             }
             Assert.Equal(GameStates.Menu, j.state);
         }

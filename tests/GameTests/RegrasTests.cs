@@ -1,10 +1,3 @@
-using System.Collections.Generic;
-using System.Reflection;
-using GameCore;
-using Microsoft.Xna.Framework.Input;
-using Xunit;
-using GameStates = global::CityRain.GameStates;
-
 namespace GameTests {
     /// <summary>
     /// Rules of the city, played through Mundo's own round: a piece is put over a cell and falls
@@ -136,15 +129,12 @@ namespace GameTests {
             Assert.IsType<Reflorestar>(Mundo.proxPeca[0]);
         }
 
-        static readonly List<Keys> Teclas = (List<Keys>)typeof(Keyboard)
-            .GetField("_keys", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-
         [Fact]
         public void AcaoDisparaUmaVezPorToqueERepeteSoQuandoPedida() {
             JogoDeTeste j = f.NoMenu();
             int toques = 0, repeticoes = 0;
             // Down held for one second on the main menu, the actions read after each frame.
-            Teclas.Add(Keys.Down);
+            JogoDeTeste.Teclas.Add(Keys.Down);
             try {
                 for (int i = 0; i < 60; i++) {
                     j.Quadro();
@@ -152,7 +142,7 @@ namespace GameTests {
                     if (j.InputPool.AcaoDown(true)) repeticoes++;
                 }
             } finally {
-                Teclas.Remove(Keys.Down);
+                JogoDeTeste.Teclas.Remove(Keys.Down);
             }
             j.Quadro();
             Assert.Equal(1, toques);
