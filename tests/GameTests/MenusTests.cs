@@ -46,6 +46,29 @@ namespace GameTests {
             j.SaiParaMenu();
         }
 
+        // The window loses focus the way MonoGame reports it: the platform's IsActive goes false.
+        static void PerdeOFoco(JogoDeTeste j) {
+            object plataforma = JogoDeTeste.Campo(j, "Platform");
+            PropertyInfo ativa = plataforma.GetType().GetProperty("IsActive");
+            ativa.SetValue(plataforma, true);
+            ativa.SetValue(plataforma, false);
+        }
+
+        [Fact]
+        public void PerderOFocoAbreOMenuDePausaSoEmJogo() {
+            JogoDeTeste j = f.NoMenu();
+            PerdeOFoco(j);
+            j.Quadros(30);
+            Assert.Equal(GameStates.Menu, j.state);
+            j.EntraNoQuickPlay();
+            PerdeOFoco(j);
+            j.AteEstado(GameStates.MenuInGame, 300);
+            j.Quadros(30);
+            j.EscolheNoMenuDePausa(JogoDeTeste.RETOMAR);
+            j.AteEstado(GameStates.Playing, 300);
+            j.SaiParaMenu();
+        }
+
         [Fact]
         public void AjudaNoJogoTemTresPaginasEVoltaAoJogo() {
             JogoDeTeste j = f.NoMenu().EntraNoQuickPlay();

@@ -504,11 +504,11 @@ namespace CityRain {
 
 			Components.Add(new GamerServicesComponent(this));
 
-			Deactivated += CityRain_Deactivated;
+			Deactivated += new EventHandler<EventArgs>(CityRain_Deactivated);
 		}
 
-		static void CityRain_Deactivated(object sender, EventArgs e) {
-			CityRain Game = sender as CityRain;
+		void CityRain_Deactivated(object sender, EventArgs e) {
+			CityRain Game = this;
 			// Losing focus while playing opens the in-game menu.
 			if (Game.state == GameStates.Playing) {
 				Game.chamaDesceTela(GameStates.MenuInGame);
