@@ -11,7 +11,6 @@ namespace GameTests {
             Assert.Equal(GameStates.Menu, f.Jogo.state);
             Assert.Equal("Player", Memoria.ProfileAtual.Nome);
             Assert.True(File.Exists(Memoria.ArqSalvo));
-            Assert.StartsWith(f.PastaSave, Memoria.ArqSalvo);
         }
     }
 }

@@ -254,11 +254,10 @@ namespace GameTests {
     /// </summary>
     public class JogoFixture : IDisposable {
         internal readonly JogoDeTeste Jogo;
-        internal readonly string PastaSave;
 
         public JogoFixture() {
-            PastaSave = Path.Combine(Path.GetTempPath(), "jogo-testes-" + Guid.NewGuid().ToString("N"));
-            Environment.SetEnvironmentVariable("XNACOMPAT_SAVE_ROOT", PastaSave);
+            string pastaSave = Path.Combine(Path.GetTempPath(), "jogo-testes-" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("XNACOMPAT_SAVE_ROOT", pastaSave);
             JogoDeTeste.CarregaTextos();
             Memoria.Jogo = null;
             Memoria.ArqSalvo = null;

@@ -4,23 +4,22 @@ using Microsoft.Xna.Framework.Graphics;
 
 namespace CityRain
 {
-    /// <summary>
-    /// Last how-to page. HowToPlay draws the frame and the Play button around it and leaves the
-    /// screen when confirm is pressed here.
-    /// </summary>
-    internal class HowToPlay_Pagina3 : TelaCityRain {
-        private Vector2 PosConteudo;
-        private Texture2D TxConteudo;
+    // Last how-to page: HowToPlay draws the frame and the Play button around it.
+    class HowToPlay_Pagina3 : TelaCityRain
+    {
+        Vector2 PosConteudo;
+        Texture2D TxConteudo;
 
         internal HowToPlay_Pagina3(CityRain game)
-            : base(game) {
+            : base(game)
+        {
             // Placed once at construction, centred on screen.
             TxConteudo = Content.Load<Texture2D>(Mundo.Textos.GetSprite("HowToPlay\\tela3"));
             PosConteudo = new Vector2(CityRain.CentralizaSpriteEmX(TxConteudo.Width), CityRain.CentralizaSpriteEmY(TxConteudo.Height));
         }
 
-        // Drawn inside HowToPlay's Begin/End, through the viewport offset.
-        protected override void OnDraw() {
+        protected override void OnDraw()
+        {
             SprBatch.Draw(TxConteudo, Vp.Trans(PosConteudo), Color.White);
         }
     }

@@ -10,7 +10,6 @@ using Microsoft.Xna.Framework.Input;
 using GameCore;
 using PeldaDor.Animacao;
 
-
 namespace CityRain
 {
     /// <summary>
