@@ -355,11 +355,11 @@ namespace GameLib
 					foreach (Keys k in teclas)
 					{
 						// Key names of one character such as "A" are used as they are, and
-						// two-character names such as "D5" give their second character. When
+						// the digit keys "D0" to "D9" give their second character. When
 						// several keys are down, the last matching key in the array wins.
 						if (k.ToString().Length == 1)
 							c = k.ToString();
-						else if (k.ToString().Length == 2)
+						else if (k >= Keys.D0 && k <= Keys.D9)
 							c = k.ToString()[1].ToString();
 					}
 					// Names of other lengths leave c empty, so the method gives '\0' and keeps the
