@@ -118,7 +118,7 @@ namespace CityRain
                     // The grey effect has to be applied on its own batch, so the current batch is
                     // flushed first to keep the pieces drawn before it in the right order.
                     this.spriteBatch.End();
-                    this.spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Deferred, SaveStateMode.None);
+                    this.spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Immediate, SaveStateMode.None);
 
                     // The shader takes alpha as 0..1, so the byte is scaled down, e.g. 128 becomes
                     // about 0.5.
@@ -128,12 +128,12 @@ namespace CityRain
                     EffectPass fxPass = this.fxGrey.CurrentTechnique.Passes[0];
                     fxPass.Begin();
                     this.spriteBatch.Draw(this.pecasJanelaCompra[idxConstr], position, Color.White);
+                    this.spriteBatch.End();
                     fxPass.End();
                     this.fxGrey.End();
 
                     // Restarts a plain alpha-blended batch so the callers can keep drawing after
                     // this call as if nothing had changed.
-                    this.spriteBatch.End();
                     this.spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Deferred, SaveStateMode.None);
                 }
                 
@@ -175,7 +175,7 @@ namespace CityRain
                 else
                 {
                     this.spriteBatch.End();
-                    this.spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Deferred, SaveStateMode.None);
+                    this.spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Immediate, SaveStateMode.None);
 
                     this.fxGrey.Parameters[ "alpha" ].SetValue(alpha / (float)255);
                     
@@ -183,10 +183,10 @@ namespace CityRain
                     EffectPass fxPass = this.fxGrey.CurrentTechnique.Passes[ 0 ];                    
                     fxPass.Begin();                    
                     this.spriteBatch.Draw(this.pecasJanelaCompra[idxConstr], position, null, Color.White, 0, Vector2.Zero, scale, SpriteEffects.None, 0);
+                    this.spriteBatch.End();
                     fxPass.End();                    
                     this.fxGrey.End();                    
 
-                    this.spriteBatch.End();
                     this.spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Deferred, SaveStateMode.None);
                 }
 
