@@ -73,8 +73,8 @@ namespace CityRain
 
             //Define a posicao que os limites serao colocados
             Vector2 offset = PosSprites.GetVector(ePosSprites.CreditsMenu_Back);
-            // These already include the plate offset, and the mouse rectangle below adds
-            // Placa_Desc_X/Y again.
+            // These already include the plate offset, and the mouse rectangle below uses
+            // them as they are.
             PosOpcoes[0].X = Placa_Desc_X + offset.X;
             PosOpcoes[0].Y = Placa_Desc_Y + offset.Y;
 
@@ -82,8 +82,8 @@ namespace CityRain
             //Add as opcoes de mouse
             MousePool = new MouseControl();
             MousePool.CriaState(MOUSE_STATE);
-            MousePool.AddRect(MOUSE_STATE, new Rectangle(Placa_Desc_X + (int)PosOpcoes[0].X,
-                                                                    Placa_Desc_Y + (int)PosOpcoes[0].Y,
+            MousePool.AddRect(MOUSE_STATE, new Rectangle((int)PosOpcoes[0].X,
+                                                                    (int)PosOpcoes[0].Y,
                                                                     TxOpcoes[0].Width, 
                                                                     TxOpcoes[0].Height), 
                                                                     (int)eOpcoes.Voltar);
