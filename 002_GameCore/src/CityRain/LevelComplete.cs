@@ -36,6 +36,7 @@ namespace CityRain
         AnimacaoFixa[] AnFogos;
         Animacao AnLevelComplete;
         SpriteFont FtTempo;
+        bool MusicaFinalTocada;
 
         /// <summary>
         /// One firework on screen: a private clone of one of the firework animations plus where it
@@ -96,6 +97,7 @@ namespace CityRain
             EstadoAnim = eAnimScale.Crescendo;
             PassadoTempo = 0;
             AnLevelComplete.Zerar();
+            MusicaFinalTocada = false;
         }
 
         void LevelComplete_OnFimSaida()
@@ -147,8 +149,9 @@ namespace CityRain
                 Sair(TelaPool.CampaignMenu);
 
             //final music!
-            if ((GameCore.Mundo.CenarioAtual is Level20) || (GameCore.Mundo.CenarioAtual is cenPadrao))
+            if (!MusicaFinalTocada && ((GameCore.Mundo.CenarioAtual is Level20) || (GameCore.Mundo.CenarioAtual is cenPadrao)))
             {
+                MusicaFinalTocada = true;
                 Sound.StopSong();
                 SomPool.Play("finalMusic");
             }
