@@ -207,7 +207,7 @@ namespace CityRain
                 SprBatch.End();
                 SprBatch.Begin(
                     SpriteBlendMode.AlphaBlend,
-                    SpriteSortMode.Deferred,
+                    SpriteSortMode.Immediate,
                     SaveStateMode.None);
                 FadeTrans.Begin();
                 #region Setando Paramentros do Shader
