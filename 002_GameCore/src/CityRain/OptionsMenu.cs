@@ -416,11 +416,11 @@ namespace CityRain
             if (InputBaixoNivel.MouseState.LeftButton == ButtonState.Pressed)
             {
                 TempoPassado += gameTime.ElapsedGameTime.Milliseconds;
-                // A fresh press (the previous state was released) acts at once. After that, a held
-                // press repeats only over a volume button with sound on. The first repeat comes
+                // With sound on, a fresh press (the previous state was released) acts at once; a held
+                // press repeats only over a volume button. The first repeat comes
                 // after 200 ms and later ones every 100 ms. For example, holding for 450 ms gives
                 // steps at 0, about 200, about 300 and about 400 ms.
-                if ((RecMouseSelecionado > NAO_SELECIONADO && FlagSound == SELECIONADO && TempoPassado > TempoRepetir) || InputBaixoNivel.PreviousMouseState.LeftButton == ButtonState.Released)
+                if ((RecMouseSelecionado > NAO_SELECIONADO && FlagSound == SELECIONADO && TempoPassado > TempoRepetir) || (InputBaixoNivel.PreviousMouseState.LeftButton == ButtonState.Released && FlagSound == SELECIONADO))
                 {
                     // The interval is shortened only for repeats, not for the first click.
                     if (InputBaixoNivel.PreviousMouseState.LeftButton != ButtonState.Released)
