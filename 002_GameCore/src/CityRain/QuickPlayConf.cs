@@ -483,7 +483,7 @@ namespace CityRain
                 case eOpcoes.Blocks:
                     // A keyboard or gamepad confirm has no hovered cell, so it steps the value
                     // right instead.
-                    if (IdxModif == -1)
+                    if (IdxModif == -1 || CodModifGetOpcao(IdxModif) + (int)eOpcoes.NumRounds != IdxOpcao)
                     {
                         ModifMove(eDirecao.Direita);
                         return;
