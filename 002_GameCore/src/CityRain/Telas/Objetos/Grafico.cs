@@ -125,7 +125,7 @@ namespace CityRain.Telas.Objetos
                 // Distância entre cada registro 
                 float jump = regBase.Count / (float)PONTOS_MAXIMOS;
                 int idxAnt;
-                float puxado = 0;
+                float puxado = 1;
                 #endregion
 
                 // Each pass covers the window ending at x. A fractional record at a window edge is
@@ -140,8 +140,9 @@ namespace CityRain.Telas.Objetos
                     
                     // Puxa a quantidade sobressalente da rodada anterior.
                     procuraRodada += regBase[(int)idx] * puxado;
+                    idx++;
                     idxAnt = (int)x;
-                    for (; idx <= idxAnt && idx < regBase.Count - 1; idx++)
+                    for (; idx < idxAnt && idx < regBase.Count - 1; idx++)
                     {
                         procuraRodada += regBase[(int)idx];
                     }
