@@ -51,13 +51,13 @@ namespace GameCore
 		}
 
 		/// <summary>
-		/// Removal subtracts 6 from each efficiency though placement added 2, so place and remove
-		/// do not cancel. Integer halving of the score drops an odd remainder.
+		/// Removal subtracts 2 from each efficiency, undoing what placement added.
+		/// Integer halving of the score drops an odd remainder.
 		/// </summary>
 		internal override void aoDestruir()
 		{
-            Mundo.eficComer -= 6;
-            Mundo.eficIndus -= 6;
+            Mundo.eficComer -= 2;
+            Mundo.eficIndus -= 2;
 			Mundo.score /= 2;
 			base.aoDestruir();
 		}
