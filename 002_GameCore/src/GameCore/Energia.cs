@@ -10,8 +10,7 @@ namespace GameCore
 
 		/// <summary>
 		/// Cycles the current piece through Termica, Eolica, Solar, Hidro and back. An empty list
-		/// is filled in that same order; otherwise the first entry is moved to the second-to-last
-		/// position, not to the end.
+		/// is filled in that same order; otherwise the first entry is moved to the end.
 		/// </summary>
 		internal static void mudarPecaAtual(ref Peca p, ref List<Type> l)
 		{
@@ -40,7 +39,7 @@ namespace GameCore
 			}
 			else
 			{
-				l.Insert(l.Count - 1, l[0]);
+				l.Add(l[0]);
 				l.RemoveAt(0);
 			}
 		}
