@@ -138,6 +138,7 @@ namespace GameCore
 			// The reset is skipped unless the tile under the plant is a plain river tile.
 			if (Mundo.GetTerra(PosX, PosY).Tipo != eTipoTerreno.Rio) 
 			{
+				base.aoDestruir();
 				return;
 			}
 			Terreno t;
@@ -175,6 +176,7 @@ namespace GameCore
 
 				}
 			}
+			base.aoDestruir();
 		}
 	}
 }
