@@ -38,7 +38,7 @@ namespace GameCore
         /// <summary>
         /// Missions are tried in order Q1, Q2, Q3, Q4, Q4_5, Q5. The first unfinished one starts
         /// and the method returns true; it returns false when none is left or one is already
-        /// running.
+        /// running, or when Q4_5 finds no free position for its block.
         /// </summary>
         internal override bool GeraMissao()
         {
@@ -114,7 +114,7 @@ namespace GameCore
                     bool ok;
                     // Starting at x=1 on row 7, step right until all four block cells are free
                     // grass. For example, an anchor of (1,7) checks (1,7), (0,7), (2,7) and (2,8).
-                    // The loop never ends if no position fits.
+                    // If no position fits before the map edge, the mission is not started.
                     do
                     {
                         m[0].ModX++;
@@ -128,7 +128,13 @@ namespace GameCore
                             ok &= (Mundo.GetConstr(xy.ModX, xy.ModY) == null && Mundo.GetTerra(xy.ModX, xy.ModY).Tipo == eTipoTerreno.Grama);
                         }
 
-                    } while (ok == false);
+                    } while (ok == false && m[0].ModX + 2 < Terra.GetLength(0));
+
+                    if (!ok)
+                    {
+                        Mundo.MostraX = false;
+                        return false;
+                    }
 
                     m[1].ModX = m[0].ModX + POS_TETRICA[1].ModX;
                     m[1].ModY = m[0].ModY + POS_TETRICA[1].ModY;
