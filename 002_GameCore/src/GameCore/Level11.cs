@@ -88,10 +88,10 @@ namespace GameCore
 
 		internal override bool GeraPeca(ref Peca p, ref List<Type> l)
 		{
-			// Reads MissaoAtual without a null check, so a mission must be active when pieces are
-			// generated on this level. During Lv11_Q3 the energy piece rotation replaces the
+			// When no mission is active the default piece generation is used. During Lv11_Q3 the
+			// energy piece rotation replaces the
 			// default.
-			if(Mundo.MissaoAtual.EnumMissao == eTodasMissoes.Lv11_Q3)
+			if(Mundo.MissaoAtual != null && Mundo.MissaoAtual.EnumMissao == eTodasMissoes.Lv11_Q3)
 			{
 				Energia.mudarPecaAtual(ref p, ref l);
 				return true;
