@@ -10,7 +10,7 @@ namespace GameCore
         {
             Nome = "O planeta dos carros II";
             
-            EnumMissao = eTodasMissoes.Lv14_Q1;
+            EnumMissao = eTodasMissoes.Lv14_Q2;
 
             Descricao = Mundo.Textos.GetString(eStrings.DescLv14Q2);
 
