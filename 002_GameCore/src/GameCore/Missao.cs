@@ -192,6 +192,10 @@ namespace GameCore
                 case ePremiosMissao.Nenhum:
                     break;
                 case ePremiosMissao.Libera_Bombeiros:
+                    if (Mundo.EspeciaisDestravadas.IndexOf(eConstrEspeciais.Bombeiros) == (-1))
+                    {
+                        Mundo.EspeciaisDestravadas.Add(eConstrEspeciais.Bombeiros);
+                    }
                     break;
                 case ePremiosMissao.Libera_Recicladora:
                     if (Mundo.EspeciaisDestravadas.IndexOf(eConstrEspeciais.Recicladora) == (-1))
