@@ -322,9 +322,9 @@ namespace GameCore
             }
             else
             {
-                // Moves the first type to the second-to-last place, so [A,B,C,D,E] becomes
-                // [B,C,D,A,E]. An empty list is only filled, not turned.
-                l.Insert(l.Count - 1, l[0]);
+                // Rotates left, so [A,B,C,D,E] becomes
+                // [B,C,D,E,A]. An empty list is only filled, not turned.
+                l.Add(l[0]);
                 l.RemoveAt(0);
             }
         }
