@@ -23,7 +23,7 @@ namespace GameCore
 			}
 			else
 			{
-				l.Insert(l.Count - 1, l[0]);
+				l.Add(l[0]);
 				l.RemoveAt(0);
 			}
 		}
