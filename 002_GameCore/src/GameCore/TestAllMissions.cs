@@ -32,8 +32,9 @@ namespace GameCore
 
         internal override bool GeraMissao()
         {
-            // Steps forward one mission per call with no bounds check; a call past the last entry
-            // throws IndexOutOfRangeException.
+            // Steps forward one mission per call; once every entry has been used, no mission is given.
+            if (idxMissao >= MISSOES.Length)
+                return false;
             Mundo.MissaoAtual = MISSOES[idxMissao++];
             Mundo.MissaoAtual.iniciar();
             return true;
