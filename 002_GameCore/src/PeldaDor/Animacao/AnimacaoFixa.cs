@@ -133,10 +133,10 @@ namespace PeldaDor.Animacao
         /// <returns></returns>
         public object Clone()
         {
-            // TempoFrame.Milliseconds returns only the millisecond part (0 to 999) of the time
-            // span, so a frame time of 1 second or more is not preserved. The current Index is not
+            // TempoFrame.TotalMilliseconds gives the whole frame time in milliseconds, so a frame
+            // time of 1 second or more is preserved. The current Index is not
             // copied; the clone starts at frame 0.
-            AnimacaoFixa anim = new AnimacaoFixa(Colunas, Linhas, TempoFrame.Milliseconds, Textura);
+            AnimacaoFixa anim = new AnimacaoFixa(Colunas, Linhas, (int)TempoFrame.TotalMilliseconds, Textura);
             anim.TempoPassado = TempoPassado;
             return anim;
         }
