@@ -109,7 +109,7 @@ namespace PeldaDor.Math
 
             return (((Prop1.X >= 0) == (V1.X >= 0)) && ((Prop1.Y >= 0) == (V1.Y >= 0)) &&
                 ((Prop2.X >= 0) == (V2.X >= 0)) && ((Prop2.Y >= 0) == (V2.Y >= 0)) &&
-                ((((V1 + V2) - Percurso).LengthSquared() >= Percurso.LengthSquared())) &&
+                (Prop1.Length() * V2.Length() + Prop2.Length() * V1.Length() <= V1.Length() * V2.Length()) &&
                 (Prop1.LengthSquared() <= V1.LengthSquared()) && (Prop2.LengthSquared() <= V2.LengthSquared()));
         }
     }
