@@ -89,6 +89,15 @@ namespace GameTests {
                 j.Aperta(Keys.Up);
                 j.Aperta(Keys.Up);
                 Assert.Equal(Grafico.eGrafSel.Popularidade, graficos.SelecaoAtual);
+                // A longer game is averaged down to at most fifty points, each the mean of its rounds.
+                var registros = Mundo.EstatisticaQuickPlay.RegistroEstatisticas;
+                registros.Clear();
+                for (int i = 0; i < 120; i++)
+                    registros.Add(new TipoRegistroEstatisticas { Score = 7 });
+                graficos.CalculaPontos();
+                var pontos = (List<TipoRegistroEstatisticas>)JogoDeTeste.Campo(graficos, "Registros");
+                Assert.InRange(pontos.Count, 2, 50);
+                Assert.All(pontos, p => Assert.Equal(7f, p.Score, 3));
                 j.Aperta(Keys.Escape);
                 j.AteEstado(GameStates.Menu, 600);
                 j.Quadros(30);

@@ -130,6 +130,67 @@ namespace GameTests {
         }
 
         [Fact]
+        public void EspeciaisDestruidosDesfazemOQueFizeramAoCairEContam() {
+            NovoCampo();
+            Cai(5, 5, new ArvoreVida());
+            Assert.Equal(new[] { 2, 2 }, new[] { Mundo.eficComer, Mundo.eficIndus });
+            Cai(5, 5, new Comercio());
+            Assert.IsType<Comercio>(Mundo.GetConstr(5, 5));
+            Assert.Equal(new[] { 0, 0 }, new[] { Mundo.eficComer, Mundo.eficIndus });
+
+            // A hydro plant on the river counts as destroyed, as every other building does.
+            Cai(5, 10, new Hidro());
+            int destruidas = Mundo.EstatisticaQuickPlay.ConstrucoesDestruidas;
+            Mundo.GetConstr(5, 10).destruir();
+            Assert.Equal(destruidas + 1, Mundo.EstatisticaQuickPlay.ConstrucoesDestruidas);
+        }
+
+        delegate void Troca(ref Peca p, ref List<Type> l);
+
+        [Fact]
+        public void TrocarAPecaAndaUmPassoNaSuaListaNosDoisSentidos() {
+            Troca[] frente = { Civil.mudarPecaAtual, Energia.mudarPecaAtual, Prefeitura.mudarPecaAtual };
+            Troca[] tras = { Civil.mudarPecaAtualCont, Energia.mudarPecaAtualCont, Prefeitura.mudarPecaAtualCont };
+            for (int familia = 0; familia < frente.Length; familia++) {
+                Peca p = null;
+                List<Type> l = new List<Type>();
+                frente[familia](ref p, ref l);
+                List<Type> inicio = l.ToList();
+                for (int i = 0; i < inicio.Count; i++) {
+                    Type antes = p.GetType();
+                    frente[familia](ref p, ref l);
+                    Assert.Equal(l[(l.IndexOf(antes) + 1) % l.Count], p.GetType());
+                }
+                Assert.Equal(inicio, l);
+                tras[familia](ref p, ref l);
+                Assert.Equal(inicio.Last(), p.GetType());
+                Assert.Equal(inicio.Last(), l[0]);
+            }
+        }
+
+        [Fact]
+        public void NiveisSemMissaoOuSemLugarParaElaSeguemJogando() {
+            // Level 11's only quest is over: the next pieces come from the level as usual.
+            Mundo.CenarioAtual = new Level11();
+            Mundo.carregaFase();
+            Mundo.missoesFinalizadas.Add(eTodasMissoes.Lv11_Q1);
+            Mundo.MissaoAtual = null;
+            Cai(0, 0, new Residencia());
+            Assert.NotNull(Mundo.proxPeca);
+
+            // Level 1's block quest finds row 7 full: it waits, with no marker shown.
+            Mundo.CenarioAtual = new Level1();
+            Mundo.carregaFase();
+            Mundo.missoesFinalizadas.AddRange(new[] { eTodasMissoes.Lv1_Q1, eTodasMissoes.Lv1_Q2, eTodasMissoes.Lv1_Q3, eTodasMissoes.Lv1_Q4 });
+            Mundo.MissaoAtual = null;
+            for (int x = 0; x < Mundo.LimiteX; x++)
+                Mundo.setConstr(x, 7, new Residencia());
+            Assert.False(Mundo.CenarioAtual.GeraMissao());
+            Assert.Null(Mundo.MissaoAtual);
+            Assert.False(Mundo.MostraX);
+        }
+
+        [Fact]
         public void AcaoDisparaUmaVezPorToqueERepeteSoQuandoPedida() {
             JogoDeTeste j = f.NoMenu();
             int toques = 0, repeticoes = 0;
