@@ -58,7 +58,7 @@ namespace GameLib
             //update the FPS every second
             if (elapsed > 1.0f)
             {
-                Game.Window.Title = "FPS: " + ((float)frameCount / elapsed).ToString ();
+                Game.Window.Title = "FPS: " + (frameCount / elapsed).ToString ();
                 
                 //reset the counters
                 frameCount = 0;

@@ -800,8 +800,8 @@ namespace CityRain
                             // Shrinks the visible strip toward 105 (160 - 55) as a locked next
                             // level slides in. The clamps keep offset_viewport_level and the width
                             // matching OFFSET_VIEWPORT_LEVEL_MAX.
-                            offset_viewport_level = (int)MathHelper.Clamp(offset_viewport_level + ROTACAO_PIXEL, 0, 55);
-                            VpLevel.Width = (int)MathHelper.Clamp((VpLevel.Width - ROTACAO_PIXEL), 105, 160);
+                            offset_viewport_level = MathHelper.Clamp(offset_viewport_level + ROTACAO_PIXEL, 0, 55);
+                            VpLevel.Width = MathHelper.Clamp((VpLevel.Width - ROTACAO_PIXEL), 105, 160);
                             PosLevelSeguinteBloqueado.X -= ROTACAO_PIXEL;
                         }
 
@@ -841,8 +841,8 @@ namespace CityRain
                         // locked, the strip widens back toward 160 and the lock cover slides out.
                         if (IsLevelSeguinteAoSeguinteBloqueado)
                         {
-                            offset_viewport_level = (int)MathHelper.Clamp(offset_viewport_level - ROTACAO_PIXEL, 0, 55);
-                            VpLevel.Width = (int)MathHelper.Clamp((VpLevel.Width + ROTACAO_PIXEL), 105, 160);
+                            offset_viewport_level = MathHelper.Clamp(offset_viewport_level - ROTACAO_PIXEL, 0, 55);
+                            VpLevel.Width = MathHelper.Clamp((VpLevel.Width + ROTACAO_PIXEL), 105, 160);
                             PosLevelSeguinteBloqueado.X += ROTACAO_PIXEL;
                         }
 

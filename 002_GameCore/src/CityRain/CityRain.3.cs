@@ -134,7 +134,7 @@ namespace CityRain
 
             PosXMessagem += ModMessagem * (int)RegraDe3(tsMoveMessagem.Milliseconds, 505f, gameTime.ElapsedGameTime.Milliseconds);
 
-            PosXMessagem = (int)MathHelper.Clamp((float)PosXMessagem, -500f, 5f);
+            PosXMessagem = (int)MathHelper.Clamp(PosXMessagem, -500f, 5f);
 
            
         }
@@ -386,7 +386,7 @@ namespace CityRain
                 }
                 psConstr[x] = Mundo.GetConstr(caiuX, caiuY);
 
-                spriteConstr[x] = (Texture2D)ImageManager.GetTexture(psConstr[x]);
+                spriteConstr[x] = ImageManager.GetTexture(psConstr[x]);
             }
 
             if (!Mundo.passaTick())
@@ -574,7 +574,7 @@ namespace CityRain
             //Terrenos
             for (int tmp = Mundo.LimiteX * Mundo.LimiteY - 1; tmp >= 0; tmp--)
             {
-                spriteBatch.Draw(TxBloco, new Vector2((int)(localleft + deslX), (int)(localtop + deslY + OffsetY)), Color.White);
+                spriteBatch.Draw(TxBloco, new Vector2(localleft + deslX, localtop + deslY + OffsetY), Color.White);
                 deslX -= PASSO_X;
                 deslY += PASSO_Y;
 
@@ -836,7 +836,7 @@ namespace CityRain
                                                     pos,
                                                     rect,
                                                     corAux);
-                        corAux.A = (byte)Math.Min(Mundo.RioPoucoSujoTransp(), corAux.A);
+                        corAux.A = Math.Min(Mundo.RioPoucoSujoTransp(), corAux.A);
                         spriteBatch.Draw(anim2.Textura,
                                         pos,
                                         rect,

@@ -682,7 +682,7 @@ namespace CityRain
             spriteBatch.Draw(TxCatherine, vecAux, null, Color.White, 0, Vector2.Zero, CatherineRatio, SpriteEffects.None, 0);
 
             // desenha o premio sobre os ombros da catherine (se tiver premio)
-            if ((int)Mundo.MissaoAtual.Recompensa[0] != 0)
+            if (Mundo.MissaoAtual.Recompensa[0] != 0)
             {
                 Texture2D txPremio = null;
                 switch (Mundo.MissaoAtual.Recompensa[0])

@@ -230,11 +230,11 @@ namespace CityRain
 
         private void DrawBar(Vector2 position, int min, int max, int value, byte alpha)
         {
-            Vector4 tintmodify = new Vector4(0.0f, 0.0f, 0.0f, (float)alpha / 255.0f);
+            Vector4 tintmodify = new Vector4(0.0f, 0.0f, 0.0f, alpha / 255.0f);
 
             // The bar texture is split into ten equal units, so a getTamBarra result of 10 uses
             // its full width. With a 200 px texture, each unit is 20 px.
-            float ratio = (float)txBarrinha.Width / 10.0F; // o tamanho total da barra dividido pelo maximo de pontos que pode ser alcancado (no max. 10 pontos)
+            float ratio = txBarrinha.Width / 10.0F; // o tamanho total da barra dividido pelo maximo de pontos que pode ser alcancado (no max. 10 pontos)
 
             // The source rectangle crops the bar to the filled part instead of scaling it, so the
             // texture is never stretched.
@@ -246,7 +246,7 @@ namespace CityRain
             // Nothing is drawn while TookScreen is set.
             if (!TookScreen)
             {
-                Vector4 tintModify = new Vector4(0.0f, 0.0f, 0.0f, (float)alpha / 255.0f);
+                Vector4 tintModify = new Vector4(0.0f, 0.0f, 0.0f, alpha / 255.0f);
 
                 Color colorAlpha = new Color(255, 255, 255, (int)alpha);
                 Color colorBlackAlpha = new Color(0, 0, 0, (int)alpha);
@@ -551,13 +551,13 @@ namespace CityRain
                         // A full red bar goes first and the green part is cropped over it, so the
                         // red area shows the missing approval. aprovGeral = 7 fills 70 % of the
                         // width.
-                        spriteBatch.Draw(txSustBarra, new Vector2((float)(512 - txSustBarra.Width / 2), PosYBarraAgentStatus), cBarraVermelha);
+                        spriteBatch.Draw(txSustBarra, new Vector2(512 - txSustBarra.Width / 2, PosYBarraAgentStatus), cBarraVermelha);
 
-                        spriteBatch.Draw(txSustBarra, new Vector2((float)(512 - txSustBarra.Width / 2), PosYBarraAgentStatus), new Rectangle(0, 0, (int)((txSustBarra.Width / 10f) * (Mundo.aprovGeral / 10.0f)), (int)(txSustBarra.Height)), cBarraVerde);
+                        spriteBatch.Draw(txSustBarra, new Vector2(512 - txSustBarra.Width / 2, PosYBarraAgentStatus), new Rectangle(0, 0, (int)((txSustBarra.Width / 10f) * (Mundo.aprovGeral / 10.0f)), txSustBarra.Height), cBarraVerde);
 
                         // The approval label sits 20 px above the bar.
                         PosYBarraAgentStatus -= 20;
-                        spriteBatch.Draw(txSustTexto, new Vector2((float)(512 - txSustTexto.Width / 2), PosYBarraAgentStatus), colorAlpha);
+                        spriteBatch.Draw(txSustTexto, new Vector2(512 - txSustTexto.Width / 2, PosYBarraAgentStatus), colorAlpha);
                         ///////////////////////////////////////////////////////////////////
 
                         //Desenhar crômetro.
@@ -625,7 +625,7 @@ namespace CityRain
 
             spriteBatch.Draw(txSustBarra, PosBarraBlockmania, cor_barra_bk);
             // Each life point is 15 px of green over the red background.
-            spriteBatch.Draw(txSustBarra, PosBarraBlockmania, new Rectangle(0, 0, 15 * Banana.Vida, (int)(txSustBarra.Height)), cor_barra_frt);
+            spriteBatch.Draw(txSustBarra, PosBarraBlockmania, new Rectangle(0, 0, 15 * Banana.Vida, txSustBarra.Height), cor_barra_frt);
 
             spriteBatch.Draw(txLifeMold, PosLifeBlockmania, colorAlpha);
 
@@ -791,13 +791,13 @@ namespace CityRain
         {
             // Per-frame rise is a rule of three: the full travel (TopLogoIni - TopLogoFin) spread
             // over tsSubida, so for example half of tsSubida moves the logo half the distance.
-            vTopLogo.Y -= RegraDe3((float)tsSubida.Ticks, (float)(TopLogoIni - TopLogoFin), gt.ElapsedGameTime.Ticks);
+            vTopLogo.Y -= RegraDe3(tsSubida.Ticks, TopLogoIni - TopLogoFin, gt.ElapsedGameTime.Ticks);
 
             // Any confirm or cancel skips the rest of the rise; both paths snap the logo to its
             // final height before the main menu opens.
-            if (vTopLogo.Y < (int)TopLogoFin || InputPool.AcaoConfirma(false) || InputPool.AcaoCancelar(false))//Muda de SubState
+            if (vTopLogo.Y < TopLogoFin || InputPool.AcaoConfirma(false) || InputPool.AcaoCancelar(false))//Muda de SubState
             {
-                vTopLogo.Y = (int)TopLogoFin;
+                vTopLogo.Y = TopLogoFin;
                 state = GameStates.Menu;
                 TelaPool.MainMenu.Entrar(null);
             }

@@ -24,7 +24,7 @@ namespace CityRain
         {
             // The fade-in reuses the main menu's demo-end fade-out texture, which keeps the two
             // transitions matched.
-            TelaSaidaFade.TxFadeIn = (TelaPool.MainMenu as MainMenu).TelaFadeDemoFim.TxFadeOut;
+            TelaSaidaFade.TxFadeIn = TelaPool.MainMenu.TelaFadeDemoFim.TxFadeOut;
         }
 
         protected override void OnDraw()

@@ -119,7 +119,7 @@ namespace CityRain
         {
             MousePool = new MouseControl();
 
-            MousePool.CriaState((int)MOUSE_STATE);
+            MousePool.CriaState(MOUSE_STATE);
             MousePool.AddRect(MOUSE_STATE, new Rectangle(427, 418, 119, 28), (int)eOpcoesDemo.BuyNow);
             MousePool.AddRect(MOUSE_STATE, new Rectangle(567, 418, 119, 28), (int)eOpcoesDemo.Back);
         }
@@ -151,7 +151,7 @@ namespace CityRain
                     // Growth phase: the scale rises linearly to 1.1 over 200 ms. The divisor is
                     // 200/1.1 ≈ 181.8, so 100 ms gives about 0.55.
                     if (Escala < ESCALA_MAX && TempoPassado <= TEMPO_IMAGEM_GRANDE)
-                        Escala = MathHelper.Clamp((float)TempoPassado / (TEMPO_IMAGEM_GRANDE / ESCALA_MAX), 0, ESCALA_MAX);
+                        Escala = MathHelper.Clamp(TempoPassado / (TEMPO_IMAGEM_GRANDE / ESCALA_MAX), 0, ESCALA_MAX);
                         
                     else if (Escala > ESCALA_ESTAVEL) 
                     {

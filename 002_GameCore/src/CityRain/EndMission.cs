@@ -120,7 +120,7 @@ namespace CityRain
                 // Slides the text from the right edge to PosTextoFinalX over 500 ms. With width
                 // 800 and an end of 300, at 250 ms it is at 550.
                 desloc = (int)(TempoPassado / (TEMPO_TEXTO_CENTRO / ((float)GraphicsViewPort.Width - PosTextoFinalX)));
-                PosTextoX = (int)MathHelper.Clamp((GraphicsViewPort.Width - desloc), PosTextoFinalX, GraphicsViewPort.Width);
+                PosTextoX = MathHelper.Clamp((GraphicsViewPort.Width - desloc), PosTextoFinalX, GraphicsViewPort.Width);
 
                 if (TempoPassado >= TEMPO_TEXTO_CENTRO + TEMPO_IMAGEM_ESTAVEL)
                 {

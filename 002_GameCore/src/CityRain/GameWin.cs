@@ -121,13 +121,13 @@ namespace CityRain
             if (Mundo.CenarioAtual is cenPadrao
                 || Mundo.CenarioAtual is BlockMania)
             {
-                PosFinalGame.X = CityRain.CentralizaSpriteEmX((int)(TxCongratulation.Width));
-                PosFinalGame.Y = CityRain.CentralizaSpriteEmY((int)(TxCongratulation.Height));
+                PosFinalGame.X = CityRain.CentralizaSpriteEmX(TxCongratulation.Width);
+                PosFinalGame.Y = CityRain.CentralizaSpriteEmY(TxCongratulation.Height);
             }
             else
             {
-                PosFinalGame.X = CityRain.CentralizaSpriteEmX((int)(TxCongratulation.Width));
-                PosFinalGame.Y = 360 - (int)(TxCongratulation.Height);
+                PosFinalGame.X = CityRain.CentralizaSpriteEmX(TxCongratulation.Width);
+                PosFinalGame.Y = 360 - TxCongratulation.Height;
             }
 
             //gerarFogosIniciais

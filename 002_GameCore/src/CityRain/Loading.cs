@@ -77,7 +77,7 @@ namespace CityRain
             LoadingX = (1024 - LargFrame) / 2;
             #endregion
 
-            CorAlphaFade = new Color((byte)255, (byte)255, (byte)255);
+            CorAlphaFade = new Color(255, 255, 255);
 
             #region Texto de continuar
 
@@ -96,7 +96,7 @@ namespace CityRain
 
         void Loading_OnIniciarEntrada()
         {
-            CorAlphaFade = new Color(Color.White, (byte)0);
+            CorAlphaFade = new Color(Color.White, 0);
             TempoPassado = 0;
 
         }

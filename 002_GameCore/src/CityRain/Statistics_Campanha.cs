@@ -178,13 +178,13 @@ namespace CityRain
         #region Calc Pos Miniaturas
         private static int CalcColuna(int idx)
         {
-            return (int)(idx % QTD_CONSTR_LINHAS);
+            return idx % QTD_CONSTR_LINHAS;
         }
 
         private static int CalcLinha(int idx)
         {
             // For idx values of 0 or more this equals idx / QTD_CONSTR_LINHAS.
-            return (int)Math.Floor((double)idx / (double)QTD_CONSTR_LINHAS);
+            return (int)Math.Floor(idx / (double)QTD_CONSTR_LINHAS);
         }
         #endregion
 

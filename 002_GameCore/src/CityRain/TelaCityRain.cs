@@ -163,7 +163,7 @@ namespace CityRain
             Game.InnerDraw(estado);
             // In XNA 3.1 the target's content is resolved when it is unset, so GetTexture must
             // come after this call. A null previous target restores the back buffer.
-            Game.GraphicsDevice.SetRenderTarget(0, oldrender as RenderTarget2D);
+            Game.GraphicsDevice.SetRenderTarget(0, oldrender);
             Texture2D foto = target.GetTexture();
             // Setting a render target resets the viewport to the target's size, so the game's
             // standard viewport is put back.

@@ -51,14 +51,14 @@ namespace CityRain
                     Mod = -1;
                     // Background speed = 1024 / 500 = 2.048 px per ms, against the slide
                     // direction; vertical slides keep it still.
-                    TelaPool.FundoCidade.VelBase = -(int)Mod * 1024f / (float)TEMPO_TRANSICAO;
+                    TelaPool.FundoCidade.VelBase = -Mod * 1024f / TEMPO_TRANSICAO;
                     Tamanho = 1024;
                     break;
                 case eDirecao.EsquerdaParaDireita:
                     Pos = -1024;
                     Limite = 0;
                     Mod = 1;
-                    TelaPool.FundoCidade.VelBase = -(int)Mod * 1024f / (float)TEMPO_TRANSICAO;
+                    TelaPool.FundoCidade.VelBase = -Mod * 1024f / TEMPO_TRANSICAO;
                     Tamanho = 1024;
                     break;
 

@@ -112,7 +112,7 @@ namespace GameCore
                 // Also stores the raw value, before efficiency, in the faturamento field as a side
                 // effect of reading the property.
                 faturamento = 10 * Nivel * res;
-                return (int)Math.Round(faturamento * (1 + ((double)Mundo.eficComer * 0.1)));
+                return (int)Math.Round(faturamento * (1 + (Mundo.eficComer * 0.1)));
             }
         }
 

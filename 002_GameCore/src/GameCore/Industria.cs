@@ -144,7 +144,7 @@ namespace GameCore
         /// </summary>
         internal override int Faturamento
         {
-            get { return (int)Math.Round(15 * Nivel * (1 + ((double)Mundo.eficIndus * 0.1))); }
+            get { return (int)Math.Round(15 * Nivel * (1 + (Mundo.eficIndus * 0.1))); }
         }
 
         internal override int Lixo

@@ -22,7 +22,7 @@ namespace GameCore
 		{
 			// Charges 5000 when the mission ends. The goal uses a strict >, so the player still
 			// keeps more than 0.
-			Mundo.Caixa -= (double)5000;
+			Mundo.Caixa -= 5000;
 			base.finalizar();
 		}
 

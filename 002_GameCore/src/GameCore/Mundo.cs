@@ -1481,7 +1481,7 @@ namespace GameCore
             // AguaSuja 45 against a potable total of 300 gives 45 / 3.0 = 15. If no terrain holds
             // potable water the divisor is zero and the double division yields infinity or NaN
             // before the cast to int, so the later clamps act on that value.
-            demAgua = (int)Math.Round((double)AguaSuja / (demAgua / 100.0));
+            demAgua = (int)Math.Round(AguaSuja / (demAgua / 100.0));
             if (demAgua > 100)
                 demAgua = 100;
             // The sewage treatment purification is subtracted only after the cap at 100, so a city

@@ -59,7 +59,7 @@ namespace GameCore
             get
             {
                 Random r = new Random();
-                return Mundo.Textos.GetString( ((eStrings)(eStrings.Not31 + r.Next(1))));
+                return Mundo.Textos.GetString(eStrings.Not31 + r.Next(1));
             }
         }
 
