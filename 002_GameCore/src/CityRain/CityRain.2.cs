@@ -250,8 +250,7 @@ namespace CityRain
             coord.X = 0;
             coord.Y = -TxTopBuy.Height * (float)delta;
             this.spriteBatch.Draw(this.TxTopBuy, coord, Color.White);
-            // 720 is the screen height used for the bottom bar.
-            coord.Y = 720 - TxBottomBuy.Height * (float)(1-delta);
+            coord.Y = SCREEN_HEIGHT - TxBottomBuy.Height * (float)(1-delta);
             this.spriteBatch.Draw(this.TxBottomBuy, coord, Color.White);
 
             if (this.EspecialSelecionada || this.TrocaTextura)

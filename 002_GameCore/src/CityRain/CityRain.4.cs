@@ -151,7 +151,7 @@ namespace CityRain
             {
                 // Centers the score line on a 1024 px wide screen, measuring the same string that
                 // is drawn below.
-                pos.X = (1024 - (Aldo_14.MeasureString(Mundo.Textos.GetString(GameCore.eStrings.YourScore) + " " + Mundo.score)).X) / 2;
+                pos.X = (SCREEN_WIDTH - (Aldo_14.MeasureString(Mundo.Textos.GetString(GameCore.eStrings.YourScore) + " " + Mundo.score)).X) / 2;
                 pos.Y = 50;
                 spriteBatch.DrawString(Aldo_14, Mundo.Textos.GetString(GameCore.eStrings.YourScore) + " " + Mundo.score, pos, cor);
             }

@@ -377,8 +377,8 @@ namespace CityRain
 
         #region Statics
 
-        internal static int CentralizaSpriteEmX(float larg) { return (int)((1024 - larg) / 2); }
-        internal static int CentralizaSpriteEmY(int alt) { return (720 - alt) / 2; }
+        internal static int CentralizaSpriteEmX(float larg) { return (int)((SCREEN_WIDTH - larg) / 2); }
+        internal static int CentralizaSpriteEmY(int alt) { return (SCREEN_HEIGHT - alt) / 2; }
         internal static Vector2 CentralizaEmPonto(Texture2D tx, Vector2 centro) { centro.X = centro.X - tx.Width / 2; centro.Y = centro.Y - tx.Height / 2; return centro; }
         internal static Vector2 CentralizaEmPonto(Vector2 v, Vector2 centro) { centro.X = centro.X - v.X / 2; centro.Y = centro.Y - v.Y / 2; return centro; }
 
