@@ -162,7 +162,7 @@ namespace GameTests {
                 SoltaEmLugarLivre(j);
                 SoltaEmLugarLivre(j);
                 Assert.Equal(eResMissao.Completou, Mundo.MissaoAtual.EstadoMissao);
-                // Leaving the result for the level complete screen (issue 8).
+                // Leaving the result for the level complete screen.
                 ConfirmaFimMissao(j);
                 j.AteEstado(GameStates.LevelComplete, 10);
                 Assert.True(Memoria.ProfileAtual.FasesLiberadas[6]);

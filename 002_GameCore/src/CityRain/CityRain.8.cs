@@ -549,8 +549,8 @@ namespace CityRain
 
                         int PosYBarraAgentStatus = AlturaBarraAgentStatus;
                         // A full red bar goes first and the green part is cropped over it, so the
-                        // red area shows the missing approval. aprovGeral = 7 fills 70 % of the
-                        // width.
+                        // red area shows the missing approval. aprovGeral runs from 0 to 100, so 70 fills 70 %
+                        // of the width.
                         spriteBatch.Draw(txSustBarra, new Vector2(512 - txSustBarra.Width / 2, PosYBarraAgentStatus), cBarraVermelha);
 
                         spriteBatch.Draw(txSustBarra, new Vector2(512 - txSustBarra.Width / 2, PosYBarraAgentStatus), new Rectangle(0, 0, (int)((txSustBarra.Width / 10f) * (Mundo.aprovGeral / 10.0f)), txSustBarra.Height), cBarraVerde);
