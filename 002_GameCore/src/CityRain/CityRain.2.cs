@@ -645,7 +645,7 @@ namespace CityRain
                     PlayingAddObj(i, j);
 
             //Vizinhança
-            List<Vector2> paliteiro = new List<Vector2>();
+            List<Vector2> contornoTabuleiro = new List<Vector2>();
 
             // The four corners of the board polygon come from the corner tiles, offset by half or
             // whole tile sizes (43, 21, 86, 42) to reach the outer diamond points; the polygon is
@@ -653,26 +653,26 @@ namespace CityRain
             Vector2 ponto = PosicaoConstr(0, 0, PECA_ALTURA);
             ponto.X += 43;
 
-            paliteiro.Add(ponto);
+            contornoTabuleiro.Add(ponto);
             // The Xbox cursor starts at the first board corner.
             XboxFakeMouse = ponto;
             ponto = PosicaoConstr(GameCore.Mundo.LimiteX - 1, 0, PECA_ALTURA);
             ponto.Y += 21;
 
-            paliteiro.Add(ponto);
+            contornoTabuleiro.Add(ponto);
 
             ponto = PosicaoConstr(GameCore.Mundo.LimiteX - 1, GameCore.Mundo.LimiteY - 1, PECA_ALTURA);
             ponto.X += 43;
             ponto.Y += 42;
 
-            paliteiro.Add(ponto);
+            contornoTabuleiro.Add(ponto);
 
             ponto = PosicaoConstr(0, GameCore.Mundo.LimiteY - 1, PECA_ALTURA);
             ponto.Y += 21;
             ponto.X += 86;
-            paliteiro.Add(ponto);
+            contornoTabuleiro.Add(ponto);
 
-            MousePool.AddPoli(9, paliteiro, -3);
+            MousePool.AddPoli(9, contornoTabuleiro, -3);
             #endregion
         }
         #endregion

@@ -591,23 +591,23 @@ namespace CityRain
 
             int x1, y1;
 
-            for (int paraleor = 0; paraleor < ordemDec; ++paraleor)
+            for (int diagonal = 0; diagonal < ordemDec; ++diagonal)
             {
-                for (y1 = paraleor; y1 >= 0; --y1)
+                for (y1 = diagonal; y1 >= 0; --y1)
                 {
-                    x1 = paraleor - y1;
+                    x1 = diagonal - y1;
                     BeginResizeBatch(vpResize);
                     DesenhaSprites(x1, y1);
                     EndResizeDraw();
                 }
             }
 
-            for (int paraleor = 0; paraleor <= ordemDec; ++paraleor)
+            for (int diagonal = 0; diagonal <= ordemDec; ++diagonal)
             {
-                for (int countDown = ordemDec - paraleor; countDown >= 0; --countDown)
+                for (int countDown = ordemDec - diagonal; countDown >= 0; --countDown)
                 {
                     x1 = ordemDec - countDown;
-                    y1 = countDown + paraleor;
+                    y1 = countDown + diagonal;
                     BeginResizeBatch(vpResize);
                     DesenhaSprites(x1, y1);
                     EndResizeDraw();

@@ -167,29 +167,29 @@ namespace CityRain {
 		/// </summary>
 		private int centralizarMsg(String p, SpriteFont sf, Vector2 v, int pLinha, SpriteBatch sb, Color cor) {
 			String str = p;
-			String[] temptationArray = str.Split(' ');
-			String temptation = temptationArray[0];
+			String[] palavras = str.Split(' ');
+			String linhaAtual = palavras[0];
 			int nroLinha = 0;
 			// Line height is the height of "W" plus 2 pixels of spacing.
 			int alt = (int)(sf.MeasureString("W").Y) + 2;
 			Vector2 tr;
 
-			for (int i = 1; i < temptationArray.Length; ++i) {
-				if (sf.MeasureString(temptation + " " + temptationArray[i]).X > pLinha) {
+			for (int i = 1; i < palavras.Length; ++i) {
+				if (sf.MeasureString(linhaAtual + " " + palavras[i]).X > pLinha) {
 					tr = new Vector2();
-					tr.X = v.X + (pLinha - sf.MeasureString(temptation).X) / 2;
+					tr.X = v.X + (pLinha - sf.MeasureString(linhaAtual).X) / 2;
 					tr.Y = v.Y + alt * nroLinha++;
-					sb.DrawString(sf, temptation, tr, cor);
-					temptation = temptationArray[i];
+					sb.DrawString(sf, linhaAtual, tr, cor);
+					linhaAtual = palavras[i];
 				} else {
-					temptation = temptation + " " + temptationArray[i];
+					linhaAtual = linhaAtual + " " + palavras[i];
 				}
 			}
 
 			tr = new Vector2();
-			tr.X = v.X + (pLinha - sf.MeasureString(temptation).X) / 2;
+			tr.X = v.X + (pLinha - sf.MeasureString(linhaAtual).X) / 2;
 			tr.Y = v.Y + alt * nroLinha++;
-			sb.DrawString(sf, temptation, tr, cor);
+			sb.DrawString(sf, linhaAtual, tr, cor);
 
 			return nroLinha;
 		}
@@ -201,19 +201,19 @@ namespace CityRain {
 		/// </summary>
 		private static void justificarMsg(String p, SpriteFont sf, Vector2 v, int pLinha, SpriteBatch sb, Color cor, int limite) {
 			String str = p;
-			String[] temptationArray = str.Split(' ');
-			String temptation = temptationArray[0];
+			String[] palavras = str.Split(' ');
+			String linhaAtual = palavras[0];
 
 			int nroLinha = 0;
 			int alt = (int)(sf.MeasureString("W").Y) + 2;
 
-			for (int i = 1; i < temptationArray.Length; ++i) {
-				if (sf.MeasureString(temptation + " " + temptationArray[i]).X > pLinha) {
-					String[] blocos = temptation.Split(' ');
+			for (int i = 1; i < palavras.Length; ++i) {
+				if (sf.MeasureString(linhaAtual + " " + palavras[i]).X > pLinha) {
+					String[] blocos = linhaAtual.Split(' ');
 					if (blocos.Length != 1) {
 						// Spare width divided among the gaps, e.g. 300 px line, 240 px of words
 						// without spaces, 4 words: (300 - 240) / 3 = 20 px per gap.
-						int espCol = (pLinha - (int)sf.MeasureString(temptation.Replace(" ", "")).X) / (blocos.Length - 1);
+						int espCol = (pLinha - (int)sf.MeasureString(linhaAtual.Replace(" ", "")).X) / (blocos.Length - 1);
 						int tmpX = 0;
 						for (int j = 0; j < blocos.Length; j++) {
 							// Each word costs its length plus one for the space that follows it.
@@ -231,20 +231,20 @@ namespace CityRain {
 						tr.Y = v.Y + alt * nroLinha;
 						sb.DrawString(sf, LimitaStr(blocos[0], limite), tr, cor);
 					}
-					temptation = temptationArray[i];
+					linhaAtual = palavras[i];
 					nroLinha++;
 				} else {
-					temptation = temptation + " " + temptationArray[i];
+					linhaAtual = linhaAtual + " " + palavras[i];
 				}
 			}
-			limite -= temptation.Length;
+			limite -= linhaAtual.Length;
 			int tmp2X = 0;
 			Vector2 tr1 = new Vector2();
 			tr1.X = v.X + tmp2X;
 			// Uses the last line's own height rather than the "W" height, so with mixed glyph
 			// heights this line can sit a little off the others.
-			tr1.Y = v.Y + (sf.MeasureString(temptation).Y + 2) * nroLinha;
-			sb.DrawString(sf, LimitaStr(temptation, limite), tr1, cor);
+			tr1.Y = v.Y + (sf.MeasureString(linhaAtual).Y + 2) * nroLinha;
+			sb.DrawString(sf, LimitaStr(linhaAtual, limite), tr1, cor);
 		}
 		/// <summary>
 		/// A negative limite means the budget is overspent by that many characters; that many are
