@@ -96,7 +96,7 @@ namespace CityRain
             return input.VerificaTecla(Keys.B, repeticao) || input.verificaBotao(Buttons.X);
         }
 
-        // The frame in which this fires runs no screen update (CityRain.7.cs), so the Enter of
+        // The frame in which this fires runs no screen update (CityRain.UpdateAndDraw.cs), so the Enter of
         // Alt+Enter does not also confirm.
         internal bool AcaoFullScreen() {
             KeyboardState teclado = input.KeyboardState;
