@@ -26,9 +26,9 @@ namespace GameTests {
         public void TelasAchamSuasPosicoesECreditos() {
             // Every position the game's code asks for is in the file the game loaded at start.
             DirectoryInfo raiz = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(raiz.FullName, "002_GameCore", "src")))
+            while (!Directory.Exists(Path.Combine(raiz.FullName, "GameCore", "src")))
                 raiz = raiz.Parent;
-            IEnumerable<string> lidas = Directory.GetFiles(Path.Combine(raiz.FullName, "002_GameCore", "src"), "*.cs", SearchOption.AllDirectories)
+            IEnumerable<string> lidas = Directory.GetFiles(Path.Combine(raiz.FullName, "GameCore", "src"), "*.cs", SearchOption.AllDirectories)
                 .SelectMany(a => Regex.Matches(File.ReadAllText(a), @"ePosSprites\.(\w+)").Select(m => m.Groups[1].Value))
                 .Distinct();
             Assert.NotEmpty(lidas);
