@@ -166,8 +166,7 @@ namespace CityRain {
 		/// gets its own line and overflows.
 		/// </summary>
 		private int centralizarMsg(String p, SpriteFont sf, Vector2 v, int pLinha, SpriteBatch sb, Color cor) {
-			String str = p;
-			String[] palavras = str.Split(' ');
+			String[] palavras = p.Split(' ');
 			String linhaAtual = palavras[0];
 			int nroLinha = 0;
 			// Line height is the height of "W" plus 2 pixels of spacing.
@@ -200,8 +199,7 @@ namespace CityRain {
 		/// drawn, so text past it is cut off, which allows a reveal-as-you-read effect.
 		/// </summary>
 		private static void justificarMsg(String p, SpriteFont sf, Vector2 v, int pLinha, SpriteBatch sb, Color cor, int limite) {
-			String str = p;
-			String[] palavras = str.Split(' ');
+			String[] palavras = p.Split(' ');
 			String linhaAtual = palavras[0];
 
 			int nroLinha = 0;

@@ -384,8 +384,7 @@ namespace CityRain
 
         internal static string TrataMsg(String p, SpriteFont font, int tamLinha)
         {
-            String al = p;
-            String[] palavras = al.Split(' ');
+            String[] palavras = p.Split(' ');
             String retorno = "";
             String linha = "";
             for (int i = 0; i < palavras.Length; i++)
