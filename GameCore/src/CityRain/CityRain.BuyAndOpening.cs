@@ -620,15 +620,15 @@ namespace CityRain
 
             #region MouseExistentes
             //crie todas as posições
-            MousePool.CriaState(9);
+            MousePool.CriaState((int)GameStates.Playing);
             PlayingSetMouseObj();
             #endregion
         }
 
         private void PlayingSetMouseObj()
         {
-            // Set 9 is cleared before refilling so rebuilding does not stack duplicate areas.
-            MousePool.LimpaState(9);
+            // The play set is cleared before refilling so rebuilding does not stack duplicate areas.
+            MousePool.LimpaState((int)GameStates.Playing);
 
             #region obj quadrado
             Rectangle aux;
@@ -637,7 +637,7 @@ namespace CityRain
             aux.Y = 0;
             aux.Width = (int)TAMANHO_MOUSE_MISSAO.X;
             aux.Height = (int)TAMANHO_MOUSE_MISSAO.Y;
-            MousePool.AddRect(9, aux, -2);
+            MousePool.AddRect((int)GameStates.Playing, aux, -2);
 
             //PARTE CLICAVEL----------------------
             for (int i = 0; i < GameCore.Mundo.LimiteX; i++)
@@ -672,7 +672,7 @@ namespace CityRain
             ponto.X += 86;
             contornoTabuleiro.Add(ponto);
 
-            MousePool.AddPoli(9, contornoTabuleiro, -3);
+            MousePool.AddPoli((int)GameStates.Playing, contornoTabuleiro, -3);
             #endregion
         }
         #endregion
