@@ -481,8 +481,8 @@ namespace CityRain
                 case eOpcoes.MaxTime:
                 case eOpcoes.SpeedFall:
                 case eOpcoes.Blocks:
-                    // A keyboard or gamepad confirm has no hovered cell, so it steps the value
-                    // right instead.
+                    // With no hovered cell, or one left in another row after the keys moved on, confirm
+                    // steps the selected row's value right instead.
                     if (IdxModif == -1 || CodModifGetOpcao(IdxModif) + (int)eOpcoes.NumRounds != IdxOpcao)
                     {
                         ModifMove(eDirecao.Direita);
